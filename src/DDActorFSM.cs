@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Actor-level state machine behaviour; adds nothing to DDEntityFSM.
+/// </summary>
+public class DDActorFSM : DDEntityFSM {
+
+}
