@@ -924,12 +924,14 @@ public enum MediaTypes
     /// <summary>
     /// Count is 10, for Media00 through Media09.
     /// </summary>
+    None = -1,
     Media00 = 0,
     Media01 = 1,
     Media02 = 2,
     Media03 = 3,
     Media04 = 4,
     Media05 = 5,
+    VideoAdPerSec = Media05,
     Media06 = 6,
     Media07 = 7,
     Media08 = 8,
@@ -982,6 +984,7 @@ public enum PetTypes
     /// <summary>
     /// Count is 48, for Pet00 through Pet47.
     /// </summary>
+    None = -1,
     Pet00 = 0,
     Pet01 = 1,
     Pet02 = 2,

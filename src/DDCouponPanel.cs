@@ -81,7 +81,7 @@ public class DDCouponPanel : DDPopUpPanel
         if (isUsedCoupon == true)
         {
             DDDialogManager.Instance.GetDialog().Open(string.Empty, DDLocalizationManager.GetText("CouponPanel.AleadyUsedCoupon"),
-                DDLocalizationManager.GetText("Common.OK"), cbButton_1: null);
+                DDLocalizationManager.GetText("Common.OK"), okMethod: null);
 
             m_couponInputField.text = string.Empty;
         }
@@ -140,7 +140,7 @@ public class DDCouponPanel : DDPopUpPanel
         if (!string.IsNullOrEmpty(request.error))
         {
             DDDialogManager.Instance.GetDialog().Open(string.Empty, DDLocalizationManager.GetText("DialogPanel.CheckInternetConnection"),
-            DDLocalizationManager.GetText("Common.OK"), cbButton_1: null);
+            DDLocalizationManager.GetText("Common.OK"), okMethod: null);
         }
         else
         {
@@ -162,7 +162,7 @@ public class DDCouponPanel : DDPopUpPanel
                 if (CheckAleadyUsedCouponPack(couponPackId))
                 {
                     DDDialogManager.Instance.GetDialog().Open(string.Empty, DDLocalizationManager.GetText("DialogPanel.AleadyUsedCouponPack"),
-                    DDLocalizationManager.GetText("Common.OK"), cbButton_1: null);
+                    DDLocalizationManager.GetText("Common.OK"), okMethod: null);
                 }
                 else
                 {
@@ -172,7 +172,7 @@ public class DDCouponPanel : DDPopUpPanel
                     if (!string.IsNullOrEmpty(request2.error))
                     {
                         DDDialogManager.Instance.GetDialog().Open(string.Empty, DDLocalizationManager.GetText("DialogPanel.CheckInternetConnection"),
-                        DDLocalizationManager.GetText("Common.OK"), cbButton_1: null);
+                        DDLocalizationManager.GetText("Common.OK"), okMethod: null);
                     }
                     else
                     {
@@ -190,19 +190,19 @@ public class DDCouponPanel : DDPopUpPanel
                                 case CurrencyTypes.Money:
                                     DDPlayerData.AddMoney(rewardValue);
                                     DDDialogManager.Instance.GetValueDialog().Open(CurrencyTypes.Money, "x " + rewardValue, false, DDLocalizationManager.GetText("CouponPanel.CouponRewarded"),
-                                        DDLocalizationManager.GetText("Common.OK"), cbButton_1: null);
+                                        DDLocalizationManager.GetText("Common.OK"), okMethod: null);
                                     break;
 
                                 case CurrencyTypes.Gem:
                                     DDPlayerData.AddGem(rewardValue);
                                     DDDialogManager.Instance.GetValueDialog().Open(CurrencyTypes.Gem, "x " + rewardValue + " " + DDLocalizationManager.GetText("Common.CountUnit"), false, DDLocalizationManager.GetText("CouponPanel.CouponRewarded"),
-                                        DDLocalizationManager.GetText("Common.OK"), cbButton_1: null);
+                                        DDLocalizationManager.GetText("Common.OK"), okMethod: null);
                                     break;
 
                                 case CurrencyTypes.SuperGem:
                                     DDPlayerData.AddSuperGem(rewardValue);
                                     DDDialogManager.Instance.GetValueDialog().Open(CurrencyTypes.SuperGem, "x " + rewardValue + " " + DDLocalizationManager.GetText("Common.CountUnit"), false, DDLocalizationManager.GetText("CouponPanel.CouponRewarded"),
-                                        DDLocalizationManager.GetText("Common.OK"), cbButton_1: null);
+                                        DDLocalizationManager.GetText("Common.OK"), okMethod: null);
                                     break;
                             }
 

@@ -69,7 +69,7 @@ public class DDCyberCafeGetPanel : DDPopUpPanel
 
         // The name key pads the level to two digits, so level 3 looks up
         // CyberCafe.CyberCafe03.Name.
-        m_descText.text = string.Format(DDLocalizationManager.GetText("CyberCafeGetPanel.Desc"), DDLocalizationManager.GetText("CyberCafe.CyberCafe" + DDPlayerData.CurrentCyberCafeLevel.ToString().PadLeft(2, '0') + ".Name"));
+        m_descText.text = string.Format(DDLocalizationManager.GetText("CyberCafeGetPanel.Desc"), DDLocalizationManager.GetText("CyberCafe.CyberCafe" + ((int)DDPlayerData.CurrentCyberCafeLevel).ToString().PadLeft(2, '0') + ".Name"));
         DDSoundManager.Instance.PlayFx(m_crowdCheersFx);
 
         yield return new WaitForSeconds(1f);

@@ -38,7 +38,7 @@ public class DDCyberCafePanel : DDPopUpPanel
             scrollItem.transform.localScale = Vector3.one;
             scrollItem.transform.localPosition = Vector3.zero;
 
-            DDCyberCafeScrollItem script = scrollItem.GetComponent<DDCyberCafeScrollItem>();
+            DDMyCollectionScrollItem script = scrollItem.GetComponent<DDMyCollectionScrollItem>();
             script.SetInfo(i);
             script.RefreshAll();
         }

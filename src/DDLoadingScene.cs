@@ -25,6 +25,7 @@ public class DDLoadingScene : DDScene
 
         // 마켓 데이터 로딩
         DDMarketDataManager.LoadDataFile ("Data/market_data");
+        DDOtherAppsDataManager.LoadDataFile ("Data/other_apps_data");
 
         // 업그레이드 데이터 로딩
         DDUpgradeDataManager.LoadDataFile ("Data/upgrade_data");
@@ -37,6 +38,7 @@ public class DDLoadingScene : DDScene
 	protected void Start()
 	{
 		base.Start ();
+        DDLocalizationManager.SetLanguageType(DDGameManager.Instance.DefaultLanguage);
 
         // 버전체크가 있을 수 있으므로, 대기 화면으로 막는다.
         DDLoadingLockPanel.Instance.Activate();

@@ -71,18 +71,6 @@ public class DDCostumeInfo
     public float AutoTapIntervalTimeReduceRate { get; set; }
 }
 [System.Serializable]
-public class DDPetInfo
-{
-    public BigInteger BasePrice { get; set; }
-    public BigInteger BaseEarningPerSec { get; set; }
-}
-[System.Serializable]
-public class DDMediaInfo
-{
-    public BigInteger BasePrice { get; set; }
-    public int EffectRate { get; set; }
-}
-[System.Serializable]
 public class DDCyberCafeInfo
 {
     public BigInteger BasePrice { get; set; }
@@ -216,11 +204,11 @@ public class DDUpgradeDataManager
             {
                 Hashtable table = (Hashtable)arrTable[i];
                 DDSupporterInfo supporterInfo = new DDSupporterInfo();
-                supporterInfo.BasePrice = new BigInteger(table["BasePrice"].ToString().Replace(",", string.Empty));
+                supporterInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
                 // float.Parse uses the current culture, so a comma-decimal locale may misread this
                 // value.
                 supporterInfo.AdditionalPriceUpRatePerLevel = float.Parse(table["AdditionalPriceUpRatePerLevel"].ToString());
-                supporterInfo.BaseEarning = new BigInteger(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
+                supporterInfo.BaseEarning = BigInteger.Parse(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
                 supporterInfo.AdditionalEarningRatePerLevel = int.Parse(table["AdditionalEarningRatePerLevel"].ToString().Replace(",", string.Empty));
 
                 m_supporterInfoList.Add(supporterInfo);
@@ -234,7 +222,7 @@ public class DDUpgradeDataManager
             {
                 Hashtable table = (Hashtable)arrTable[i];
                 DDGearInfo gearInfo = new DDGearInfo();
-                gearInfo.BasePrice = new BigInteger(table["BasePrice"].ToString().Replace(",", string.Empty));
+                gearInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
                 gearInfo.EffectRate = int.Parse(table["EffectRate"].ToString());
                 m_gearInfoList.Add(gearInfo);
             }
@@ -247,7 +235,7 @@ public class DDUpgradeDataManager
             {
                 Hashtable table = (Hashtable)arrTable[i];
                 DDCostumeInfo costumeInfo = new DDCostumeInfo();
-                costumeInfo.BasePrice = new BigInteger(table["BasePrice"].ToString().Replace(",", string.Empty));
+                costumeInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
                 costumeInfo.EffectRate = int.Parse(table["EffectRate"].ToString());
                 costumeInfo.AutoTapIntervalTimeReduceRate = float.Parse(table["AutoTapIntervalTimeReduceRate"].ToString());
                 m_costumeInfoList.Add(costumeInfo);
@@ -261,8 +249,8 @@ public class DDUpgradeDataManager
             {
                 Hashtable table = (Hashtable)arrTable[i];
                 DDPetInfo petInfo = new DDPetInfo();
-                petInfo.BasePrice = new BigInteger(table["BasePrice"].ToString().Replace(",", string.Empty));
-                petInfo.BaseEarningPerSec = new BigInteger(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
+                petInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
+                petInfo.BaseEarningPerSec = BigInteger.Parse(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
 
                 m_petInfoList.Add(petInfo);
             }
@@ -275,7 +263,7 @@ public class DDUpgradeDataManager
             {
                 Hashtable table = (Hashtable)arrTable[i];
                 DDMediaInfo mediaInfo = new DDMediaInfo();
-                mediaInfo.BasePrice = new BigInteger(table["BasePrice"].ToString().Replace(",", string.Empty));
+                mediaInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
                 mediaInfo.EffectRate = int.Parse(table["EffectRate"].ToString());
                 m_mediaInfoList.Add(mediaInfo);
             }
@@ -288,8 +276,8 @@ public class DDUpgradeDataManager
             {
                 Hashtable table = (Hashtable)arrTable[i];
                 DDCyberCafeInfo cafeInfo = new DDCyberCafeInfo();
-                cafeInfo.BasePrice = new BigInteger(table["BasePrice"].ToString().Replace(",", string.Empty));
-                cafeInfo.BaseEarningPerSec = new BigInteger(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
+                cafeInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
+                cafeInfo.BaseEarningPerSec = BigInteger.Parse(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
 
                 m_cyberCafeInfoList.Add(cafeInfo);
             }
@@ -302,8 +290,8 @@ public class DDUpgradeDataManager
             {
                 Hashtable table = (Hashtable)arrTable[i];
                 DDCompanyInfo companyInfo = new DDCompanyInfo();
-                companyInfo.BasePrice = new BigInteger(table["BasePrice"].ToString().Replace(",", string.Empty));
-                companyInfo.BaseEarningPerSec = new BigInteger(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
+                companyInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
+                companyInfo.BaseEarningPerSec = BigInteger.Parse(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
 
                 m_companyInfoList.Add(companyInfo);
             }
