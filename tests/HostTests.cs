@@ -1,0 +1,93 @@
+// Jobs 1 to 3 of shared/jobs.md through the host: the launch, the back key and the quit panel, the dialogs.
+using Host;
+using UnityEngine;
+using Xunit;
+
+[Collection("Host")]
+public class HostTests
+{
+    static string Text(string key) => DDLocalizationManager.GetText(key);
+    static string MarketUrl => DDMarketDataManager.GetInstallUrl(MarketTypes.GooglePlay, SalesCountryTypes.Global);
+
+    [Fact]
+    public void LaunchReadsTheDataChecksTheVersionAndOffersTheUpdateOrStartsMainScene()
+    {
+        using (var host = new HostFixture(minExecuteVersion: 2))
+        {
+            foreach (LanguageTypes language in new[] { LanguageTypes.EN, LanguageTypes.KO })
+                Assert.NotEqual("", DDLocalizationManager.GetText(language, "Common.AppLoading"));
+            Assert.True(DDUpgradeDataManager.GetGradeCount() > 0);
+            Assert.NotNull(DDAchievementDataManager.GetAchievmentInfo(AchievementTypes.HeroLevel));
+            Assert.StartsWith("market://", MarketUrl);
+            Assert.True(DDGameManager.Instance.IsEventCouponRegistered);   // read from the server's app info
+            Assert.Contains(Text("Market.UpdateNewVersion"), host.Screen);
+            Assert.Equal("LoadingScene", Application.loadedLevelName);
+            Assert.Contains("OpenURL: " + MarketUrl, host.Run("click DDLoadingScene OnUpdateButtonClicked"));
+            Assert.Equal("", host.Errors);
+        }
+        using (var host = new HostFixture())
+        {
+            Assert.Equal("MainScene", Application.loadedLevelName);
+            Assert.Contains($"loadingText: \"{Text("Common.AppLoading")}\"", host.Screen);
+            Assert.Contains("== MainScene ==", host.Screen);
+            Assert.DoesNotContain(Text("Market.UpdateNewVersion"), host.Screen);
+            Assert.Equal("", host.Errors);
+        }
+    }
+
+    [Fact]
+    public void BackKeyClosesThePopupThenOpensTheQuitPanelWithTheOtherApps()
+    {
+        using var host = new HostFixture();
+        host.Run("type DDNicknameInputPanel nickNameInputField Faker");
+        host.Run("click DDNicknameInputPanel OnStartButtonClicked");
+        Assert.Contains("-- DDSettingPanel opened", host.Run("click DDSettingPanel Open"));
+        Assert.Contains("-- DDSettingPanel closed", host.Run("key Escape"));
+
+        string quitPanel = host.Run("key Escape");
+        Assert.Contains("-- DDQuitPanel opened", quitPanel);
+        Assert.Contains(Text("QuitPanel.Title"), quitPanel);
+        Assert.Contains(Text("OtherApps.app01.Name"), quitPanel);
+        Assert.Contains(Text("OtherApps.app02.Name"), quitPanel);
+        string app02 = DDOtherAppsDataManager.GetInstallUrl("app02", MarketTypes.GooglePlay, SalesCountryTypes.Global);
+        Assert.StartsWith("market://", app02);
+        Assert.Contains("OpenURL: " + app02, host.Run("click DDQuitPanel OnOtherAppDownloadButtonClicked 1"));
+        Assert.Contains("-- DDQuitPanel closed", host.Run("key Escape"));
+        host.Run("key Escape");
+        Assert.Contains("Application.Quit", host.Run("click DDQuitPanel OnQuitButtonClicked"));
+        Assert.Equal("", host.Errors);
+    }
+
+    [Fact]
+    public void DialogsShowTheirTextsRunTheirCallbacksPlayTheirSoundAndClose()
+    {
+        using var host = new HostFixture();
+        host.Run("type DDNicknameInputPanel nickNameInputField Faker");
+        host.Run("click DDNicknameInputPanel OnStartButtonClicked");
+
+        string rating = host.Run("wait 11");   // the rating question (yes/no) and the delivery offer
+        Assert.Contains($"contentText: \"{Text("Rating.Ask")}\"", rating);
+        Assert.Contains($"yesText: \"{Text("Rating.Yes")}\"", rating);
+        Assert.Contains($"noText: \"{Text("Rating.No")}\"", rating);
+        string yes = host.Run("click DDDialogPanel OnYesButtonClicked");
+        Assert.Contains("OpenURL: " + MarketUrl, yes);
+        Assert.Contains("-- DDDialogPanel closed", yes);
+        Assert.Equal("Y", PlayerPrefs.GetString("RatingCompleted"));
+        Assert.Equal("yesFx", HostFixture.LastFx());
+
+        host.Run("click DDShopPanel Open");
+        string warning = host.Run("click DDShopItem 0 OnBuyButtonClicked");
+        Assert.Contains($"contentText: \"{Text("DialogPanel.NoEarningPerSecWarningForIAP")}\"", warning);
+        Assert.Contains("-- DDDialogPanel closed", host.Run("click DDDialogPanel OnOkButtonClicked"));
+        Assert.Equal("okFx", HostFixture.LastFx());
+        host.Run("key Escape");
+
+        string reward = host.Run("click DDDeliveryManager OnReceiveGemButtonClicked");
+        Assert.Contains($"contentText: \"{Text("DialogPanel.DeliveryRewarded")}\"", reward);
+        Assert.Contains($"valueText: \"x 3 {Text("Common.CountUnit")}\"", reward);
+        Assert.Equal(3, DDPlayerData.Gem);
+        Assert.Contains("-- DDValueDialogPanel closed", host.Run("click DDValueDialogPanel OnOkButtonClicked"));
+        Assert.Equal("okFx", HostFixture.LastFx());
+        Assert.Equal("", host.Errors);
+    }
+}
