@@ -13,8 +13,9 @@ namespace Host
 {
     public static class Play
     {
-        public const string Help = "commands: tap [x y] | wait SECONDS | click COMPONENT [WHICH] METHOD [INT] | key NAME | "
-            + "type COMPONENT [WHICH] FIELD TEXT | show COMPONENT [WHICH] | state | pause on|off | quit";
+        public const string Help = "commands: tap [x y [TIMES]] | wait SECONDS | click COMPONENT [WHICH] METHOD [INT] | key NAME | "
+            + "type COMPONENT [WHICH] FIELD TEXT | show COMPONENT [WHICH] | state | pause on|off | quit | spawn POOL CODE [x y [ANGLE]] | "
+            + "place PART [x y] | call COMPONENT [WHICH] MEMBER [ARGS] | trigger COMPONENT [WHICH] COMPONENT [WHICH] | drag COMPONENT [WHICH] DX SECONDS";
 
         static readonly Dictionary<GameObject, string> s_shown = new Dictionary<GameObject, string>();   // open panels, named
         static DDScene s_scene;   // the scene last seen: a new one (a load or a reload) starts the printing afresh
@@ -47,6 +48,12 @@ namespace Host
                 {
                     case "tap":
                         var point = a.Length > 2 ? new Vector3(float.Parse(a[1]), float.Parse(a[2]), 0) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+                        for (int i = a.Length > 3 ? int.Parse(a[3]) : 1; i > 1; i--)   // an auto-clicker's taps: one a frame
+                        {
+                            EngineHost.SetMouseButton(0, true, point);
+                            EngineHost.SetMouseButton(0, false, point);
+                            Frame();
+                        }
                         EngineHost.SetMouseButton(0, true, point);
                         Frame();
                         EngineHost.SetMouseButton(0, false, point);
@@ -57,6 +64,11 @@ namespace Host
                     case "click": Click(a); break;
                     case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(a[1], true)); break;
                     case "type": TypeInto(a); break;
+                    case "spawn": Spawn(a); break;
+                    case "place": PlacePart(a); break;
+                    case "call": CallPart(a); return true;
+                    case "trigger": Trigger(a); break;
+                    case "drag": Drag(a); break;
                     case "show":
                         Component c = Find(a[1], a.Length > 2 ? int.Parse(a[2]) : 0);
                         if (c == null) Console.WriteLine($"no {a[1]} in the scene");
@@ -94,13 +106,154 @@ namespace Host
             return EngineHost.SceneObjects.Select(go => get.Invoke(go, null) as Component).Where(c => c != null).ElementAtOrDefault(which);
         }
 
+        // COMPONENT [WHICH] from a[k] (or a scene object's name, as "Floor"): that part; k moves past it.
+        static Component Part(string[] a, ref int k, bool which = true)
+        {
+            string name = a[k++];
+            int w = 0;
+            if (which && k < a.Length && int.TryParse(a[k], out w)) k++;
+            return Find(name, w) ?? EngineHost.SceneObjects.FirstOrDefault(go => go.name == name)?.transform ?? throw new ArgumentException($"no {name} in the scene");
+        }
+
+        // spawn POOL CODE [x y [ANGLE]]: what the stage code does with a pool (effect, item, actor, warhead, porter): the thing
+        // of that code (an inactive one again, else a new clone of its prefab) placed at world (x, y) turned ANGLE degrees,
+        // reset (a warhead to leave at the stage's edge) and taken off. An actor is of the enemy camp, a warhead the player's.
+        static void Spawn(string[] a)
+        {
+            float At(int i) => a.Length > i ? float.Parse(a[i]) : 0f;
+            DDThing thing = a[1] switch
+            {
+                "effect" => DDEffectPool.Instance.GetEffect(Enum.Parse<EffectCodes>(a[2])),
+                "item" => DDItemPool.Instance.GetItem(Enum.Parse<ItemCodes>(a[2])),
+                "actor" => DDActorPool.Instance.GetActor(Enum.Parse<ActorCodes>(a[2]), CampTypes.EnemyCamp),
+                "warhead" => DDWarheadPool.Instance.GetWarhead(Enum.Parse<CostumeTypes>(a[2]), CampTypes.PlayerCamp),
+                "porter" => DDItemPorterPool.Instance.GetPorter(Enum.Parse<ItemPorterCodes>(a[2])),
+                _ => throw new ArgumentException($"no pool {a[1]}"),
+            };
+            thing.Place(new Vector3(At(3), At(4), 0), Quaternion.Euler(0, 0, At(5)));
+            if (thing is DDWarhead warhead) warhead.Reset(true, 0, false); else thing.Reset();
+            thing.TakeOff();
+            Console.WriteLine($"{Named(thing)}: {Say(thing)}");
+        }
+
+        // place PART [x y]: puts a kit part that no scene of the game holds (a gacha machine, a minimap, a bomb, a floor...:
+        // the prefabs under Prefabs/Kit) in the scene at world (x, y), named as a scene file names it.
+        static void PlacePart(string[] a)
+        {
+            Object prefab = Resources.Load("Prefabs/Kit/" + a[1]) ?? throw new ArgumentException($"no kit part {a[1]}");
+            var go = (GameObject)Object.Instantiate(prefab);
+            go.name = a[1];
+            go.transform.position = new Vector3(a.Length > 3 ? float.Parse(a[2]) : 0, a.Length > 3 ? float.Parse(a[3]) : 0, 0);
+            Console.WriteLine($"{a[1]} placed");
+        }
+
+        // call COMPONENT [WHICH] MEMBER [ARGS]: what a part's caller does, between two frames: the public method of that name
+        // taking as many arguments (numbers, true/false, enum names, a list of enum names, a point as x,y, a part as
+        // TYPE#WHICH), a property set to the argument, or without one a field's or property's value. Prints what it gives back.
+        static void CallPart(string[] a)
+        {
+            int k = 1;
+            Component c = Part(a, ref k);
+            string name = a[k];
+            string[] args = a.Skip(k + 1).ToArray();
+            Type t = c.GetType();
+            foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == name && !m.IsGenericMethodDefinition))
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                bool list = ps.Length > 0 && ps[^1].ParameterType.IsGenericType;
+                if (args.Length < ps.Count(p => !p.IsOptional) || args.Length > ps.Length && !list) continue;
+                object result = m.Invoke(c, ps.Select((p, i) => i >= args.Length ? p.DefaultValue : Arg(p.ParameterType, i == ps.Length - 1 ? args.Skip(i).ToArray() : new[] { args[i] })).ToArray());
+                if (m.ReturnType != typeof(void)) Console.WriteLine(Say(result));
+                return;
+            }
+            PropertyInfo prop = t.GetProperty(name);
+            if (prop != null && prop.CanWrite && args.Length == 1) prop.SetValue(c, Arg(prop.PropertyType, args));
+            else if (prop != null || Wiring.Get(c, name) != null) Console.WriteLine(Say(prop != null && prop.CanRead ? prop.GetValue(c) : Wiring.Get(c, name)));
+            else throw new ArgumentException($"no {name} on {t.Name}");
+        }
+
+        static object Arg(Type type, string[] values)
+        {
+            if (type.IsGenericType)
+            {
+                var list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (string v in values) list.Add(Arg(type.GetGenericArguments()[0], new[] { v }));
+                return list;
+            }
+            string value = values[0];
+            if (type.IsEnum) return Enum.Parse(type, value);
+            float[] xyz = type == typeof(Vector3) ? value.Split(',').Select(float.Parse).Append(0f).ToArray() : null;
+            if (xyz != null) return new Vector3(xyz[0], xyz[1], xyz[2]);
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                string[] n = (value + "#0").Split('#');
+                return Find(n[0], int.Parse(n[1]));
+            }
+            return Convert.ChangeType(value, type);
+        }
+
+        // A part as "call" names it (TYPE#WHICH) with its place, or a value.
+        static string Named(Component c)
+        {
+            int n = 0;
+            while (Find(c.GetType().Name, n) is Component other && other != c) n++;
+            return $"{c.GetType().Name}#{n}";
+        }
+
+        static string Say(object value)
+        {
+            GameObject go = (value as Component)?.gameObject ?? value as GameObject;
+            if (go != null)
+            {
+                Vector3 p = go.transform.position;
+                Color? tint = go.GetComponent<SpriteRenderer>()?.color;
+                return $"{go.name} at ({p.x:0.##}, {p.y:0.##}{(p.z == 0 ? "" : $", {p.z:0.##}")}) angle {go.transform.rotation.eulerAngles.z:0.#}"
+                    + (tint == null || tint.Value.Equals(Color.white) ? "" : $" tint {tint}") + (go.activeInHierarchy ? "" : " (hidden)");
+            }
+            if (value is System.Collections.IEnumerable list && !(value is string)) return string.Join(", ", list.Cast<object>().Select(Say));
+            return value is float f ? f.ToString("0.###") : value?.ToString() ?? "null";
+        }
+
+        // trigger A [WHICH] B [WHICH]: the physics engine's contact of their colliders: each gets OnTriggerEnter with the
+        // other's collider.
+        static void Trigger(string[] a)
+        {
+            int k = 1;
+            Component x = Part(a, ref k), y = Part(a, ref k);
+            Collider cx = x.GetComponentInChildren<Collider>(), cy = y.GetComponentInChildren<Collider>();
+            if (cx == null || cy == null) throw new ArgumentException($"no collider on {(cx == null ? x : y).name}");
+            x.gameObject.SendMessage("OnTriggerEnter", cy, SendMessageOptions.DontRequireReceiver);
+            y.gameObject.SendMessage("OnTriggerEnter", cx, SendMessageOptions.DontRequireReceiver);
+        }
+
+        // drag COMPONENT [WHICH] DX SECONDS: a finger drags that scroll view DX canvas units across it over SECONDS: the event
+        // system's begin-drag, a drag each frame as the scroll view moves its content, the end-drag.
+        static void Drag(string[] a)
+        {
+            int k = 1;
+            Component c = Part(a, ref k, a.Length > 4);
+            float dx = float.Parse(a[k]);
+            int frames = Math.Max(1, (int)Math.Round(float.Parse(a[k + 1]) / EngineHost.FrameDelta));
+            var data = new UnityEngine.EventSystems.PointerEventData();
+            RectTransform content = c.GetComponent<ScrollRect>().content;
+            (c as UnityEngine.EventSystems.IBeginDragHandler)?.OnBeginDrag(data);
+            for (int i = 0; i < frames; i++)
+            {
+                content.localPosition += new Vector3(dx / frames, 0, 0);
+                (c as UnityEngine.EventSystems.IDragHandler)?.OnDrag(data);
+                Frame();
+            }
+            (c as UnityEngine.EventSystems.IEndDragHandler)?.OnEndDrag(data);
+        }
+
         static bool Is(Object o, string type)
         {
             for (Type t = o?.GetType(); t != null; t = t.BaseType) if (t.Name == type) return true;
             return false;
         }
 
-        // click COMPONENT [WHICH] METHOD [INT]: presses the button wired to that handler of the WHICH-th such component.
+        // click COMPONENT [WHICH] METHOD [INT]: presses the button wired to that handler of the WHICH-th such component (or
+        // the button of that name that the component wired to itself, as the scroll snap's NextButton).
         static void Click(string[] a)
         {
             int k = 2, which = 0;
@@ -113,7 +266,7 @@ namespace Host
                 if (go.GetComponent<Button>() is Button b && b != null)
                     foreach (var (target, m, x) in EngineHost.Listeners(b.onClick).Select(Wiring.Resolve))
                     {
-                        if (!Is(target, a[1]) || m != method || (arg != null && x != arg)) continue;
+                        if (!Is(target, a[1]) || m != method && b.name != method || (arg != null && x != arg)) continue;
                         if (!targets.Contains(target)) targets.Add(target);
                         if (targets.IndexOf(target) == which && found == null) found = b;
                     }
@@ -226,6 +379,8 @@ namespace Host
                 + $"media {DDPlayerData.CurrentMediaLevel}, cyber cafe {DDPlayerData.CurrentCyberCafeLevel}");
             Console.WriteLine("supporter levels " + string.Join(" ", Enumerable.Range(0, 7).Select(i => DDPlayerData.GetSupporterLevel((SupporterTypes)i)))
                 + ", companies " + DDPlayerData.CompanyBoughtList.Count(x => x));
+            AudioSource music = (AudioSource)Wiring.Get(DDSoundManager.Instance, "m_bgmAudioSource"), fx = (AudioSource)Wiring.Get(DDSoundManager.Instance, "m_fxAudioSource");
+            Console.WriteLine($"music {(music.isPlaying ? "playing" : "paused")} volume {music.volume}, effects volume {fx.volume}, time scale {Time.timeScale}");
             if (DDMainScene.Instance == null) return;
             Console.WriteLine($"earning per tap {DDMainScene.Instance.EarningPerTap}, per second {DDMainScene.Instance.EarningPerSec}, "
                 + "boosters " + string.Join(" ", DDMainScene.Instance.RemainBoosterTimeList.Select(s => Math.Ceiling(s))));

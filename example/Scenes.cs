@@ -1,6 +1,7 @@
 // The host's scenes: Unity's part for this game. Setup registers the prefab assets (dialogs, scroll rows, effects,
-// items, text signs, actors, warheads, item porters) and the builders of the two scenes the code loads, LoadingScene
-// and MainScene, which create the objects with the game's components and wire their fields as the scene files would.
+// items, text signs, actors, warheads, item porters, the kit's parts) and the builders of the two scenes the code
+// loads, LoadingScene and MainScene, which create the objects with the game's components and wire their fields as the
+// scene files would.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,13 +35,18 @@ namespace Host
             Prefab<DDItemMoney>("Prefabs/Items/Money", i => Item(i, ItemCodes.Money, EffectCodes.ItemGetBlue));
             Prefab<DDBalloon>("Prefabs/Items/BalloonYellow", i => Set(Item(i, ItemCodes.BalloonYellow, EffectCodes.BalloonBurstYellow), "m_moveSpeed", 1f));
             foreach (TextSignTypes sign in new[] { TextSignTypes.EarningText, TextSignTypes.BalloonFailedText })
-                Prefab<DDTextSign>("Prefabs/TextSigns/" + sign, s => Set(s, "m_textSignType", sign).gameObject.AddComponent<TextMesh>());
+                Prefab<DDTextSign>("Prefabs/TextSigns/" + sign, s => Set(Set(Set(Set(Set(s, "m_textSignType", sign), "m_moveByVect", new Vector2(0, 0.5f)), "m_moveTime", 1f),
+                    "m_scaleTime", 0.2f), "m_fadeTime", 1f).gameObject.AddComponent<TextMesh>());
+            // Actors and warheads touch through their (trigger) colliders; the damage text rises above an enemy's head.
             foreach (ActorCodes actor in new[] { ActorCodes.Ninja, ActorCodes.Puppet })
-                Prefab<DDEnemy>("Prefabs/Actors/" + actor, a => Set(a, "m_actorCode", actor));
+                Prefab<DDEnemy>("Prefabs/Actors/" + actor, a => Points(Set(a, "m_actorCode", actor).gameObject.AddComponent<Collider>().GetComponent<DDEnemy>(),
+                    ("m_minDamageTextPointTransform", -0.3f, 1f), ("m_maxDamageTextPointTransform", 0.3f, 1.4f)));
             foreach (CostumeTypes costume in Enum.GetValues<CostumeTypes>().Where(c => c != CostumeTypes.Count))
-                Prefab<DDWarhead>("Prefabs/Warheads/" + costume, w => Set(Set(w, "m_warheadCode", costume), "m_attackSuccessEffectList", new[] { s_effects[EffectCodes.HitSpark] }));
+                Prefab<DDWarhead>("Prefabs/Warheads/" + costume, w => Warhead(w, costume, EffectCodes.HitSpark));
             foreach (ItemPorterCodes porter in Enum.GetValues<ItemPorterCodes>().Where(c => c != ItemPorterCodes.None))
-                Prefab<DDItemPorter>("Prefabs/ItemPorters/" + porter, p => Set(p, "m_porterCode", porter).gameObject.AddComponent<Rigidbody>());
+                Prefab<DDItemPorter>("Prefabs/ItemPorters/" + porter, p => Set(p, "m_porterCode", porter).gameObject.AddComponent<Rigidbody>().gameObject.AddComponent<Collider>());
+
+            Kit();
 
             // Dialogs are made per call and destroyed when closed; no back key on them.
             s_dialog = Prefab<DDDialogPanel>(null, d => Set(Set(d, "m_doDestroyWhenClose", true), "m_isEscapable", false)).gameObject;
@@ -76,6 +82,71 @@ namespace Host
                 point.position = new Vector3(x, y, 0);
                 Set(c, field, point);
             }
+        }
+
+        static T Warhead<T>(T warhead, CostumeTypes code, EffectCodes effect) where T : DDWarhead
+        {
+            warhead.gameObject.AddComponent<Collider>();
+            return Set(Set(Set(warhead, "m_warheadCode", code), "m_moveSpeed", 5f), "m_attackSuccessEffectList", new[] { s_effects[effect] });
+        }
+
+        // The kit's parts that no scene of the game holds (a stage, a gacha machine, a minimap, the stage's UI): the
+        // host's "place PART" puts one in the scene as a scene file would.
+        static void Kit()
+        {
+            T Part<T>(string name, Action<T> setup = null) where T : Component => Prefab("Prefabs/Kit/" + name, setup);
+            Part<DDBomb>("Bomb", b => Warhead(b, CostumeTypes.Default, EffectCodes.BombExplosion));
+            Part<DDHomingWarhead>("HomingWarhead", h =>
+            {
+                Component body = Make(typeof(tk2dSpriteAnimator), h.transform, "bodySprite");
+                Warhead(Set(h, "m_bodySprite", body), CostumeTypes.Default, EffectCodes.HitSpark);
+                Add<DDRotate>(body.gameObject);   // its sprite spins
+            });
+            Part<DDTrap>("Trap", t => Set(t, "m_trapCode", TrapCodes.Trap));
+            Part<DDRail>("Rail", r =>
+            {
+                var body = (Renderer)Make(typeof(MeshRenderer), r.transform, "body");
+                body.bounds = new Bounds(Vector3.zero, new Vector3(1, 1, 10));
+                Set(Set(r, "m_rendererForLength", body), "m_speed", 2f);
+            });
+            Part<DDObstacle>("Obstacle", o => o.gameObject.AddComponent<Collider>());
+            Part<Collider>("Floor");
+            Part<DDGachaMachineHooker>("GachaMachine", h =>
+            {
+                // The claw hangs from the machine's top and swings through the lower half, from 200 to 340 degrees.
+                Transform hookerBase = Child(h, "HookerBase").transform, hook = Child(hookerBase, "Hook").transform;
+                hookerBase.localRotation = Quaternion.Euler(0, 0, 270);
+                Set(Set(Set(h, "m_hookerBaseTransform", hookerBase), "m_hookTransform", hook), "m_hookCollider", Make(typeof(BoxCollider2D), hook, "hookCollider"));
+                Set(Set(Set(Set(Set(h, "m_minHookSwingAngle", 200f), "m_maxHookSwingAngle", 340f), "m_hookSwingSpeed", 90f), "m_hookShotSpeed", 10f), "m_hookReturnSpeed", 10f);
+            });
+            Part<DDGachaItem>("GachaItem");
+            Part<DDGachaHero>("GachaHero", g => g.gameObject.AddComponent<Animator>());
+            Part<DDMiniMap>("MiniMap", m =>
+            {
+                // 200 units for the stage's width; the enemies' chessmen are clones of a chessman prefab.
+                Points(m, ("m_miniMapLimitMinPointTransform", -100, 0), ("m_miniMapLimitMaxPointTransform", 100, 20));
+                Set(Set(m, "m_playerHeroChessman", Add<DDChessman>(Child(m, "PlayerHeroChessman"))), "m_enemyChessmanPrefab", Prefab<DDChessman>(null).gameObject);
+            });
+            Part<DDChainAttackSignBoard>("ChainAttackBoard", b => Set(b, "m_allSignList", Enumerable.Range(0, 5).Select(i => Add<DDChainAttackSign>(Child(b, "Sign" + i))).ToArray()));
+            Part<DDWeakPointSign>("WeakPointSign");
+            Part<DDMissSign>("MissSign");
+            Part<DDDeliverySign>("DeliverySign", d => d.gameObject.AddComponent<Text>());
+            Part<CanvasScaler>("ScrollSnap", canvas => Add<DDHorizontalScrollSnap>(Child(canvas, "Pages"), s =>
+            {
+                // Three pages, the next and previous buttons, a toggle a page.
+                var content = (RectTransform)Child(s, "Content").transform;
+                for (int i = 0; i < 3; i++) ((Text)Make(typeof(Text), content, "Page" + i)).text = "page " + i;
+                s.GetComponent<ScrollRect>().content = content;
+                s.NextButton = Make(typeof(Button), s.transform, "NextButton").gameObject;
+                s.PrevButton = Make(typeof(Button), s.transform, "PrevButton").gameObject;
+                s.Pagination = Child(s, "Pagination");
+                for (int i = 0; i < 3; i++) Make(typeof(Toggle), s.Pagination.transform, "Bullet" + i);
+            }));
+            Part<DDFadePanel>("FadePanel", f => Set(f, "m_disableOnAwake", true));
+            Part<DDBubbleShutterPanel>("BubbleShutter", b => Set(Set(Set(b, "m_disableOnAwake", true), "m_shutterOpenTime", 0.5f), "m_shutterCloseTime", 0.5f));
+            Part<DDCountingText>("CountingText", t => Set(Set(t, "m_isSkippable", true), "m_useComma", true).gameObject.AddComponent<Text>().text = "0");
+            Part<DDAutoGauge>("AutoGauge", g => Set(g, "m_releaseWhenRemainZero", true));
+            Part<DDBulletTimeManager>("BulletTime", b => Set(b, "m_bulletTimeScale", 0.5f));
         }
 
         static T Item<T>(T item, ItemCodes code, EffectCodes effect) where T : DDItem =>
@@ -153,11 +224,17 @@ namespace Host
                 Set(gm, "m_contactEmailAddress", "support@example.com");
                 Set(gm, "m_cafeAddress", "https://cafe.example.com/progamer");
                 Set(gm, "m_gachaPercentageList", new[] { 70, 25, 5 });
+                Set(gm, "m_defaultLanguage", Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), true, out LanguageTypes language) ? language : LanguageTypes.EN);
+                Set(gm, "m_heroMaxLevel", 999); // balloons rise from hero level 599
+                Set(gm, "m_bodySpriteShakeDistanceWhenHit", 0.1f);   // a hit enemy's body shakes this far
                 gm.m_skipIntroSceneForTest = true; // IntroScene has no code in this project
             });
             Manager<DDPlayerManager>(managers);
             Manager<DDSocialManager>(managers);
-            Manager<DDSoundManager>(managers);
+            // The music source plays its clip from the start, as a scene's Play On Awake source does (no code starts it).
+            var music = (AudioSource)Get(Manager<DDSoundManager>(managers), "m_bgmAudioSource");
+            music.clip = new AudioClip { name = "bgm" };
+            music.Play();
             Manager<DDNetworkManager>(managers);
             Manager<DDAdMobManager>(managers, a =>
             {
@@ -204,7 +281,7 @@ namespace Host
                 {
                     rooms[r] = Child(g, "Room" + r);
                     foreach (string kind in new[] { "Default", "New" })
-                        Set(g, $"m_room{r:00}{kind}GearList", Enumerable.Range(0, DDGameManager.GearCountPerSet).Select(i => Child(rooms[r].transform, kind + "Gear" + i)).ToArray());
+                        Set(g, $"m_room{r:00}{kind}GearList", Enumerable.Range(0, DDGameManager.GearCountPerSet).Select(i => Make(typeof(SpriteRenderer), rooms[r].transform, kind + "Gear" + i).gameObject).ToArray());
                 }
                 Set(g, "m_roomList", rooms);
             });
@@ -238,7 +315,9 @@ namespace Host
             Manager<DDTipManager>(Child(canvas, "TipManager"), t => { t.m_tipCount = 10; t.m_tipStartX = 400; t.m_tipEndX = -400; });
             Manager<DDRatingManager>(null);
             Manager<DDAutoSaveManager>(Child(canvas, "AutoSaveManager"));
-            Manager<DDAutoMouseDetector>(null);
+            // At 30 frames a second no more than 30 taps fit in a second (the code's limit is 85): the limit is
+            // DDGameManager's m_maxTapCountInOneSec.
+            Manager<DDAutoMouseDetector>(null, d => Set(d, "m_limitTapCountPerSec", 25));
             Manager<DDComboManager>(null);
             Manager<DDComboSign>(Child(canvas, "ComboSign"));
             Manager<DDDeliveryManager>(Child(canvas, "DeliveryManager"), d =>
@@ -270,7 +349,7 @@ namespace Host
                 .Select(i => Manager<DDAttendanceItem>(Child(p, "AttendanceItem" + i), a => Set(a, "m_attendEffect", s_effects[EffectCodes.ItemGetRed]))).ToArray()), escapable: false);
             Panel<DDCyberCafeGetPanel>(canvas, escapable: false);
             Panel<DDCouponPanel>(canvas, p => Call(((Component)Get(Fill(p), "m_couponInputField")).gameObject, p, "OnValueChanged"));
-            Panel<DDScreenSaverPanel>(canvas);
+            Panel<DDScreenSaverPanel>(canvas, p => Points(p, ("m_noticeMinPointTransform", 0, -500), ("m_noticeMaxPointTransform", 0, 500)));
             Panel<DDAutoMouseQuestionPanel>(canvas);
             Panel<DDMainPanel>(canvas, p =>
             {

@@ -49,6 +49,7 @@ namespace Host
             ["DDAchievementItem.m_medalIconList"] = 5, ["DDSimpleRewardScrollItem.m_medalIconList"] = 2,
             ["DDQuitPanel.m_otherAppScreenshotList"] = 2, ["DDQuitPanel.m_otherAppNameTextList"] = 2,
             ["DDSlideShutterPanel.m_shutterList"] = 2, ["DDStageArea.m_enemySpawnPointList"] = 3,
+            ["DDGachaItem.m_itemImageList"] = (int)GachaItemTypes.Count, ["DDFadePanel.m_fadeImageList"] = 1, ["DDBubbleShutterPanel.m_bubbleList"] = 3,
         };
 
         // Buttons whose handler does not follow the m_xButton / OnXButtonClicked naming.

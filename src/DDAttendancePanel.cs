@@ -99,6 +99,7 @@ public class DDAttendancePanel : DDPopUpPanel
         DDPlayerData.SaveToPrefs();
         // rewardIdx must be below m_itemList.Length here.
         m_itemList[rewardIdx].Attend();
+        DDMainPanel.Instance.ShowAttendanceButton(false);
 
         DDMainScene.Instance.RefreshAllUI();
 

@@ -206,6 +206,8 @@ public class DDCouponPanel : DDPopUpPanel
                                     break;
                             }
 
+                            ObscuredPrefs.SetString("UsedCouponList", ObscuredPrefs.GetString("UsedCouponList", string.Empty) + inputCoupon + ";");
+                            DDPlayerData.UsedCouponPackList += couponPackId + ";";
                             DDPlayerData.SaveToPrefs();
                             DDSoundManager.Instance.PlayFx(m_couponRewardFx);
                         }

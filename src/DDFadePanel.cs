@@ -60,6 +60,7 @@ public class DDFadePanel : DDPopUpPanel
 
     public void FadeOut(float duration)
     {
+        Activate();
         StartCoroutine(CoFadeOut(duration));
     }
 

@@ -34,7 +34,7 @@ public class DDHomingWarhead : DDWarhead
     }
 
     /// <summary>
-    /// Stores a target, which can be null, and then starts the base straight-line CoMove.
+    /// Stores a target, which can be null; the base TakeOff starts the straight-line CoMove.
     /// </summary>
     public DDThing TakeOff(DDEnemy targetEnemy)
     {
@@ -42,7 +42,6 @@ public class DDHomingWarhead : DDWarhead
         m_targetEnemy = targetEnemy;
         if (targetEnemy != null)
             m_targetEnemyTransform = targetEnemy.ThisTransform;
-        StartCoroutine(CoMove());
 
         return this;
     }

@@ -4,7 +4,7 @@ using System.Numerics;
 using UnityEngine;
 
 /// <summary>
-/// The main scene: taps, income every EarningRefreshTime, boosters, loot boxes, item pick-up,
+/// The main scene: taps, income (shown every EarningRefreshTime), boosters, loot boxes, item pick-up,
 /// reward ads, server save and load, come-back notifications.
 /// </summary>
 public class DDMainScene : DDScene
@@ -119,6 +119,13 @@ public class DDMainScene : DDScene
     {
         DDPlayerData.SaveToPrefs();
     }
+
+    // A restart reloads this scene, whose Start loads the prefs again: the progress is saved on the way out.
+    protected new void OnDestroy()
+    {
+        base.OnDestroy();
+        DDPlayerData.SaveToPrefs();
+    }
     #endregion
 
     #region 탭, 수입
@@ -187,10 +194,16 @@ public class DDMainScene : DDScene
         RefreshAllUI();
     }
 
+    // Income is paid by the whole second: per refresh, 1 won a second would round down to nothing.
+    private float m_unpaidEarningTime;
+
     private void Earn(float seconds)
     {
-        DDPlayerData.AddMoney(DDPlayerData.ForSeconds(EarningPerSec, seconds));
-        DDPlayerData.PassTime(seconds);
+        m_unpaidEarningTime += seconds;
+        int paidSeconds = (int)m_unpaidEarningTime;
+        m_unpaidEarningTime -= paidSeconds;
+        DDPlayerData.AddMoney(EarningPerSec * paidSeconds);
+        DDPlayerData.PassTime(paidSeconds);
         RefreshAllUI();
     }
 
@@ -245,6 +258,13 @@ public class DDMainScene : DDScene
     {
         DDMainPanel.Instance.RefreshAll();
         DDHeroPanel.Instance.RefreshAll();
+        // The open shop panel too (four of them hide DDPanel.RefreshAll, so each is called by its own type).
+        if (DDSupporterPanel.Instance.isActiveAndEnabled) DDSupporterPanel.Instance.RefreshAll();
+        if (DDCostumePanel.Instance.isActiveAndEnabled) DDCostumePanel.Instance.RefreshAll();
+        if (DDMediaPanel.Instance.isActiveAndEnabled) DDMediaPanel.Instance.RefreshAll();
+        if (DDPetPanel.Instance.isActiveAndEnabled) DDPetPanel.Instance.RefreshAll();
+        if (DDCompanyPanel.Instance.isActiveAndEnabled) DDCompanyPanel.Instance.RefreshAll();
+        if (DDCyberCafePanel.Instance.isActiveAndEnabled) DDCyberCafePanel.Instance.RefreshAll();
 
         for (int i = 0; i < m_supporterList.Length; i++)
         {

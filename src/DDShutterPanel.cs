@@ -45,6 +45,7 @@ public abstract class DDShutterPanel : DDPanel
 	}
 	public void CloseShutter()
 	{
+		Activate ();
 		StartCoroutine (CoCloseShutter ());
 	}
 

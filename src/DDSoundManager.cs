@@ -41,8 +41,9 @@ public class DDSoundManager : MonoBehaviour {
 
     void Awake() {
         Instance = this;
-        // Levels are loaded but not applied until a setter or play call.
+        // The loaded music level applies at once (effects take theirs on each play).
         LoadVolumeLevels();
+        ApplyBGMVolume();
     }
 
     private void LateUpdate() {

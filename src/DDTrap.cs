@@ -32,7 +32,7 @@ public class DDTrap : DDEntity
         if (collisionInfo.DstName.Equals("FrontCollider") &&
             collisionInfo.DstGameObject.GetComponent<DDActor>().CampType != m_campType)
         {
-            collisionInfo.DstGameObject.SendMessageUpwards("BeAttacked", collisionInfo.AttackInfo,
+            collisionInfo.DstGameObject.SendMessageUpwards("BeAttacked", collisionInfo.AttackInfo.Damage,
                 SendMessageOptions.DontRequireReceiver);
             isAttackSuccess = true;
         }

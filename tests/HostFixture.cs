@@ -19,12 +19,14 @@ public sealed class HostFixture : IDisposable
     readonly StringWriter m_screen = new StringWriter(), m_log = new StringWriter();
     readonly TextWriter m_console = Console.Out, m_errors = Console.Error;
 
-    public HostFixture(int minExecuteVersion = 1)
+    // playerPrefs: the saved game to start from (the text of an earlier fixture's PlayerPrefs file), as a relaunch.
+    public HostFixture(int minExecuteVersion = 1, string playerPrefs = null)
     {
         EngineHost.Reset();
         foreach (FieldInfo table in typeof(DDUpgradeDataManager).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             (table.GetValue(null) as IList)?.Clear();
         EngineHost.PlayerPrefsPath = Path.Combine(m_dir, "playerprefs.json");
+        if (playerPrefs != null) File.WriteAllText(EngineHost.PlayerPrefsPath, playerPrefs);
         string settings = Path.Combine(m_dir, "server_settings.json");
         File.WriteAllText(settings, Regex.Replace(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server_settings.json")),
             "\"min_execute_version\":\\s*\\d+", "\"min_execute_version\": " + minExecuteVersion));

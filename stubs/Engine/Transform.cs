@@ -101,17 +101,26 @@ namespace UnityEngine
         }
     }
 
+    // Anchors and pivot at the parent's origin (the bottom left): the anchored position is the local position, the
+    // offsets are the rectangle's corners (offsetMin the lower left, offsetMax = offsetMin + sizeDelta).
     public sealed class RectTransform : Transform
     {
         internal RectTransform() { }
-        public Vector2 offsetMin { get; set; }
-        public Vector2 offsetMax { get; set; }
         public Vector2 sizeDelta { get; set; }
-        public Vector2 anchoredPosition { get; set; }
+        public Vector2 anchoredPosition { get => m_localPosition; set => m_localPosition = new Vector3(value.x, value.y, m_localPosition.z); }
 
-        internal void CopyFrom(RectTransform o)
+        public Vector2 offsetMin
         {
-            offsetMin = o.offsetMin; offsetMax = o.offsetMax; sizeDelta = o.sizeDelta; anchoredPosition = o.anchoredPosition;
+            get => anchoredPosition;
+            set { sizeDelta = new Vector2(sizeDelta.x + anchoredPosition.x - value.x, sizeDelta.y + anchoredPosition.y - value.y); anchoredPosition = value; }
         }
+
+        public Vector2 offsetMax
+        {
+            get => new Vector2(anchoredPosition.x + sizeDelta.x, anchoredPosition.y + sizeDelta.y);
+            set => sizeDelta = new Vector2(value.x - anchoredPosition.x, value.y - anchoredPosition.y);
+        }
+
+        internal void CopyFrom(RectTransform o) { sizeDelta = o.sizeDelta; }
     }
 }

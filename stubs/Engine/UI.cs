@@ -176,7 +176,13 @@ namespace UnityEngine.UI
         [SerializeField] bool m_Horizontal = true;
         public RectTransform content { get => m_Content; set => m_Content = value; }
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
-        public float horizontalNormalizedPosition { get; set; }
+
+        // The content's lower left edge goes from the view's (0) to as far left as the content is wider than the view (1).
+        public float horizontalNormalizedPosition
+        {
+            get => m_Content.sizeDelta.x == 0 ? 0 : -m_Content.anchoredPosition.x / m_Content.sizeDelta.x;
+            set => m_Content.anchoredPosition = new Vector2(-value * m_Content.sizeDelta.x, m_Content.anchoredPosition.y);
+        }
     }
 
     public class CanvasScaler : UIBehaviour
