@@ -37,6 +37,17 @@ public sealed class HostFixture : IDisposable
         Play.Launch();
     }
 
+    // The player names the hero when the game asks (a new game does), as the first thing a player does.
+    public HostFixture Named()
+    {
+        if (DDNicknameInputPanel.Instance.isActiveAndEnabled)
+        {
+            Run("type DDNicknameInputPanel nickNameInputField Faker");
+            Run("click DDNicknameInputPanel OnStartButtonClicked");
+        }
+        return this;
+    }
+
     public string Screen => m_screen.ToString();
     public string Errors => m_log.ToString();   // exceptions in the game's messages, coroutines and handlers
 

@@ -38,9 +38,7 @@ public class HostTests
     [Fact]
     public void BackKeyClosesThePopupThenOpensTheQuitPanelWithTheOtherApps()
     {
-        using var host = new HostFixture();
-        host.Run("type DDNicknameInputPanel nickNameInputField Faker");
-        host.Run("click DDNicknameInputPanel OnStartButtonClicked");
+        using var host = new HostFixture().Named();
         Assert.Contains("-- DDSettingPanel opened", host.Run("click DDSettingPanel Open"));
         Assert.Contains("-- DDSettingPanel closed", host.Run("key Escape"));
 
@@ -61,9 +59,7 @@ public class HostTests
     [Fact]
     public void DialogsShowTheirTextsRunTheirCallbacksPlayTheirSoundAndClose()
     {
-        using var host = new HostFixture();
-        host.Run("type DDNicknameInputPanel nickNameInputField Faker");
-        host.Run("click DDNicknameInputPanel OnStartButtonClicked");
+        using var host = new HostFixture().Named();
 
         string rating = host.Run("wait 11");   // the rating question (yes/no) and the delivery offer
         Assert.Contains($"contentText: \"{Text("Rating.Ask")}\"", rating);

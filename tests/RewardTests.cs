@@ -15,16 +15,7 @@ public class RewardTests
 {
     static string Text(string key) => DDLocalizationManager.GetText(key);
 
-    static HostFixture Started(string playerPrefs = null)
-    {
-        var host = new HostFixture(playerPrefs: playerPrefs);
-        if (DDNicknameInputPanel.Instance.isActiveAndEnabled)
-        {
-            host.Run("type DDNicknameInputPanel nickNameInputField Faker");
-            host.Run("click DDNicknameInputPanel OnStartButtonClicked");
-        }
-        return host;
-    }
+    static HostFixture Started(string playerPrefs = null) => new HostFixture(playerPrefs: playerPrefs).Named();
 
     // The first delivery offer (10 s), with the rating question that comes at the same time answered "no".
     static void FirstOffer(HostFixture host)

@@ -22,16 +22,7 @@ public class SettingsTests : IDisposable
         Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
     }
 
-    static HostFixture Started(string playerPrefs = null)
-    {
-        var host = new HostFixture(playerPrefs: playerPrefs);
-        if (DDNicknameInputPanel.Instance.isActiveAndEnabled)
-        {
-            host.Run("type DDNicknameInputPanel nickNameInputField Faker");
-            host.Run("click DDNicknameInputPanel OnStartButtonClicked");
-        }
-        return host;
-    }
+    static HostFixture Started(string playerPrefs = null) => new HostFixture(playerPrefs: playerPrefs).Named();
 
     // From the settings panel: a button that needs sign-in, then the dialog's sign-in button, as user id.
     static void LogIn(HostFixture host, string id)

@@ -12,9 +12,7 @@ public class ShopTests
     // A named player with that money (the test's own grant).
     static HostFixture Start(BigInteger money)
     {
-        var host = new HostFixture();
-        host.Run("type DDNicknameInputPanel nickNameInputField Faker");
-        host.Run("click DDNicknameInputPanel OnStartButtonClicked");
+        var host = new HostFixture().Named();
         DDPlayerData.AddMoney(money);
         return host;
     }
