@@ -208,7 +208,8 @@ namespace Host
                 Vector3 p = go.transform.position;
                 Color? tint = go.GetComponent<SpriteRenderer>()?.color;
                 return $"{go.name} at ({p.x:0.##}, {p.y:0.##}{(p.z == 0 ? "" : $", {p.z:0.##}")}) angle {go.transform.rotation.eulerAngles.z:0.#}"
-                    + (tint == null || tint.Value.Equals(Color.white) ? "" : $" tint {tint}") + (go.activeInHierarchy ? "" : " (hidden)");
+                    + (tint == null || tint.Value.Equals(Color.white) ? "" : $" tint {tint}")
+                    + (go.transform.localScale.Equals(Vector3.one) ? "" : $" scale {go.transform.localScale.x:0.##}") + (go.activeInHierarchy ? "" : " (hidden)");
             }
             if (value is System.Collections.IEnumerable list && !(value is string)) return string.Join(", ", list.Cast<object>().Select(Say));
             return value is float f ? f.ToString("0.###") : value?.ToString() ?? "null";
@@ -384,6 +385,7 @@ namespace Host
             if (DDMainScene.Instance == null) return;
             Console.WriteLine($"earning per tap {DDMainScene.Instance.EarningPerTap}, per second {DDMainScene.Instance.EarningPerSec}, "
                 + "boosters " + string.Join(" ", DDMainScene.Instance.RemainBoosterTimeList.Select(s => Math.Ceiling(s))));
+            Console.WriteLine("hero clip " + ((tk2dSpriteAnimator)Wiring.Get(DDHero.Instance, "m_bodySprite")).CurrentClip?.name);
             Camera cam = Camera.main;
             float k = 2f * cam.orthographicSize / Screen.height;
             foreach (DDThing item in DDItemPool.Instance.ThingList.Where(i => i.gameObject.activeSelf))

@@ -49,8 +49,8 @@ namespace Host
             Kit();
 
             // Dialogs are made per call and destroyed when closed; no back key on them.
-            s_dialog = Prefab<DDDialogPanel>(null, d => Set(Set(d, "m_doDestroyWhenClose", true), "m_isEscapable", false)).gameObject;
-            s_valueDialog = Prefab<DDValueDialogPanel>(null, d => Set(Set(d, "m_doDestroyWhenClose", true), "m_isEscapable", false)).gameObject;
+            s_dialog = Prefab<DDDialogPanel>(null, d => PopUps(Set(Set(d, "m_doDestroyWhenClose", true), "m_isEscapable", false))).gameObject;
+            s_valueDialog = Prefab<DDValueDialogPanel>(null, d => PopUps(Set(Set(d, "m_doDestroyWhenClose", true), "m_isEscapable", false))).gameObject;
 
             EngineHost.RegisterScene("LoadingScene", BuildLoadingScene);
             EngineHost.RegisterScene("MainScene", BuildMainScene);
@@ -181,9 +181,17 @@ namespace Host
             Add<T>(Child(canvas, typeof(T).Name), p =>
             {
                 Set(p, "m_disableOnAwake", hidden);
-                if (p is DDPopUpPanel) Set(p, "m_isEscapable", escapable);
+                if (p is DDPopUpPanel popup) PopUps(Set(popup, "m_isEscapable", escapable));
                 setup?.Invoke(p);
             }, close: escapable);
+
+        // A popup's tweens, on its own object: its body grows in on open and shrinks on close, in a fifth of a second.
+        static T PopUps<T>(T popup) where T : DDPopUpPanel
+        {
+            DDPopUp Tween(float from, float to) => Set(Set(Set(Set(popup.gameObject.AddComponent<DDPopUp>(),
+                "m_startScale", Vector3.one * from), "m_endScale", Vector3.one * to), "m_scaleTime", 0.2f), "m_fadeTime", 0.2f);
+            return Set(Set(popup, "m_popUpOpen", Tween(0.8f, 1f)), "m_popUpClose", Tween(1f, 0.8f));
+        }
 
         static T Manager<T>(GameObject go, Action<T> setup = null) where T : Component => Add(go ?? new GameObject(typeof(T).Name), setup);
 
@@ -254,7 +262,7 @@ namespace Host
             Manager<DDIconManager>(managers);
             Manager<DDGoodsManager>(managers);
 
-            Manager<DDLoadingScene>(new GameObject("LoadingScene"));
+            new GameObject("LoadingScene").AddComponent<DDLoadingScene>();   // its update button is the dialog's OK
             SceneUI();
         }
 

@@ -8,9 +8,6 @@ using System.Text;
 /// Malformed text decodes to null instead of throwing.
 /// </summary>
 public static class DDMiniJSON {
-    // Deeper nesting than this is treated as malformed, so bad text can't overflow the stack.
-    private const int MaxDepth = 256;
-
     public static object JsonDecode(string json) {
         if (json == null) {
             return null;
@@ -18,7 +15,7 @@ public static class DDMiniJSON {
 
         int index = 0;
         bool success = true;
-        object value = ParseValue(json, ref index, ref success, 0);
+        object value = ParseValue(json, ref index, ref success);
         Next(json, ref index);
 
         // Anything but whitespace after the value makes the whole text malformed.
@@ -37,15 +34,15 @@ public static class DDMiniJSON {
     // ===============================================
     // Decoding
     // ===============================================
-    private static object ParseValue(string json, ref int index, ref bool success, int depth) {
+    private static object ParseValue(string json, ref int index, ref bool success) {
         char c = Next(json, ref index);
-        if (index >= json.Length || depth > MaxDepth) {
+        if (index >= json.Length) {
             success = false;
             return null;
         } else if (c == '{') {
-            return ParseObject(json, ref index, ref success, depth + 1);
+            return ParseObject(json, ref index, ref success);
         } else if (c == '[') {
-            return ParseArray(json, ref index, ref success, depth + 1);
+            return ParseArray(json, ref index, ref success);
         } else if (c == '"') {
             return ParseString(json, ref index, ref success);
         } else if (c == '-' || (c >= '0' && c <= '9')) {
@@ -65,7 +62,7 @@ public static class DDMiniJSON {
         return null;
     }
 
-    private static Hashtable ParseObject(string json, ref int index, ref bool success, int depth) {
+    private static Hashtable ParseObject(string json, ref int index, ref bool success) {
         Hashtable table = new Hashtable();
         index++;
         if (Next(json, ref index) == '}') {
@@ -80,7 +77,7 @@ public static class DDMiniJSON {
             }
             index++;
 
-            object value = ParseValue(json, ref index, ref success, depth);
+            object value = ParseValue(json, ref index, ref success);
             if (success == false) {
                 break;
             }
@@ -100,7 +97,7 @@ public static class DDMiniJSON {
         return null;
     }
 
-    private static ArrayList ParseArray(string json, ref int index, ref bool success, int depth) {
+    private static ArrayList ParseArray(string json, ref int index, ref bool success) {
         ArrayList list = new ArrayList();
         index++;
         if (Next(json, ref index) == ']') {
@@ -109,7 +106,7 @@ public static class DDMiniJSON {
         }
 
         while (true) {
-            object value = ParseValue(json, ref index, ref success, depth);
+            object value = ParseValue(json, ref index, ref success);
             if (success == false) {
                 break;
             }

@@ -516,17 +516,7 @@ public static class DDPlayerData
         if (table == null || !table.ContainsKey("Money"))
             return false;
 
-        string previousText = GetSaveText();
-        try
-        {
-            ReadSaveTable(table);
-        }
-        catch (Exception)
-        {
-            ReadSaveTable((Hashtable)DDMiniJSON.JsonDecode(previousText));
-            return false;
-        }
-
+        ReadSaveTable(table);
         Recalculate();
         return true;
     }

@@ -43,7 +43,7 @@ public sealed class HostFixture : IDisposable
         if (DDNicknameInputPanel.Instance.isActiveAndEnabled)
         {
             Run("type DDNicknameInputPanel nickNameInputField Faker");
-            Run("click DDNicknameInputPanel OnStartButtonClicked");
+            Closing("click DDNicknameInputPanel OnStartButtonClicked");
         }
         return this;
     }
@@ -58,6 +58,9 @@ public sealed class HostFixture : IDisposable
         Play.Run(command);
         return m_screen.ToString().Substring(from);
     }
+
+    // Runs a command that closes a popup, then waits its close tween out; returns what both printed.
+    public string Closing(string command) => Run(command) + Run("wait 0.4");
 
     // The name of the last effect sound played.
     public static string LastFx()

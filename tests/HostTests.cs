@@ -22,7 +22,7 @@ public class HostTests
             Assert.True(DDGameManager.Instance.IsEventCouponRegistered);   // read from the server's app info
             Assert.Contains(Text("Market.UpdateNewVersion"), host.Screen);
             Assert.Equal("LoadingScene", Application.loadedLevelName);
-            Assert.Contains("OpenURL: " + MarketUrl, host.Run("click DDLoadingScene OnUpdateButtonClicked"));
+            Assert.Contains("OpenURL: " + MarketUrl, host.Run("click DDDialogPanel OnOkButtonClicked"));
             Assert.Equal("", host.Errors);
         }
         using (var host = new HostFixture())
@@ -40,7 +40,7 @@ public class HostTests
     {
         using var host = new HostFixture().Named();
         Assert.Contains("-- DDSettingPanel opened", host.Run("click DDSettingPanel Open"));
-        Assert.Contains("-- DDSettingPanel closed", host.Run("key Escape"));
+        Assert.Contains("-- DDSettingPanel closed", host.Closing("key Escape"));
 
         string quitPanel = host.Run("key Escape");
         Assert.Contains("-- DDQuitPanel opened", quitPanel);
@@ -50,7 +50,7 @@ public class HostTests
         string app02 = DDOtherAppsDataManager.GetInstallUrl("app02", MarketTypes.GooglePlay, SalesCountryTypes.Global);
         Assert.StartsWith("market://", app02);
         Assert.Contains("OpenURL: " + app02, host.Run("click DDQuitPanel OnOtherAppDownloadButtonClicked 1"));
-        Assert.Contains("-- DDQuitPanel closed", host.Run("key Escape"));
+        Assert.Contains("-- DDQuitPanel closed", host.Closing("key Escape"));
         host.Run("key Escape");
         Assert.Contains("Application.Quit", host.Run("click DDQuitPanel OnQuitButtonClicked"));
         Assert.Equal("", host.Errors);
@@ -65,7 +65,7 @@ public class HostTests
         Assert.Contains($"contentText: \"{Text("Rating.Ask")}\"", rating);
         Assert.Contains($"yesText: \"{Text("Rating.Yes")}\"", rating);
         Assert.Contains($"noText: \"{Text("Rating.No")}\"", rating);
-        string yes = host.Run("click DDDialogPanel OnYesButtonClicked");
+        string yes = host.Closing("click DDDialogPanel OnYesButtonClicked");
         Assert.Contains("OpenURL: " + MarketUrl, yes);
         Assert.Contains("-- DDDialogPanel closed", yes);
         Assert.Equal("Y", PlayerPrefs.GetString("RatingCompleted"));
@@ -74,15 +74,17 @@ public class HostTests
         host.Run("click DDShopPanel Open");
         string warning = host.Run("click DDShopItem 0 OnBuyButtonClicked");
         Assert.Contains($"contentText: \"{Text("DialogPanel.NoEarningPerSecWarningForIAP")}\"", warning);
-        Assert.Contains("-- DDDialogPanel closed", host.Run("click DDDialogPanel OnOkButtonClicked"));
+        string ok = host.Run("click DDDialogPanel OnOkButtonClicked");
         Assert.Equal("okFx", HostFixture.LastFx());
+        Assert.Contains("-- DDDialogPanel closed", ok + host.Run("wait 0.4"));
         host.Run("key Escape");
 
+        int gems = DDPlayerData.Gem;
         string reward = host.Run("click DDDeliveryManager OnReceiveGemButtonClicked");
         Assert.Contains($"contentText: \"{Text("DialogPanel.DeliveryRewarded")}\"", reward);
         Assert.Contains($"valueText: \"x 3 {Text("Common.CountUnit")}\"", reward);
-        Assert.Equal(3, DDPlayerData.Gem);
-        Assert.Contains("-- DDValueDialogPanel closed", host.Run("click DDValueDialogPanel OnOkButtonClicked"));
+        Assert.Equal(gems + 3, DDPlayerData.Gem);
+        Assert.Contains("-- DDValueDialogPanel closed", host.Closing("click DDValueDialogPanel OnOkButtonClicked"));
         Assert.Equal("okFx", HostFixture.LastFx());
         Assert.Equal("", host.Errors);
     }

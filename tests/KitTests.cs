@@ -461,20 +461,17 @@ public class KitTests
         Assert.False(Shown(bubble));
         Assert.All(bubbles, b => Assert.Equal(Vector3.zero, b.transform.localScale));
 
-        // The pause panel with a pop-up: it grows in while time stands still, and closes once the pop-up has run.
+        // The pause panel's pop-up: it grows in while time stands still, and the panel closes once it has shrunk.
         var pause = DDPausePanel.Instance;
-        var popUp = Wiring.Fill(pause.gameObject.AddComponent<DDPopUp>());
-        Wiring.Set(Wiring.Set(Wiring.Set(popUp, "m_startScale", Vector3.one * 0.5f), "m_scaleTime", 0.2f), "m_fadeTime", 0.3f);
-        Wiring.Set(Wiring.Set(pause, "m_popUpOpen", popUp), "m_popUpClose", popUp);
         host.Run("click DDPausePanel Open");
         Transform body = ((GameObject)Field(pause, "m_bodyBase")).transform;
         Assert.Equal(0f, Time.timeScale);
         Assert.True(body.localScale.x < 1f);
-        host.Run("wait 0.3");
+        host.Run("wait 0.2");
         Assert.Equal(Vector3.one, body.localScale);
         host.Run("key Escape");
-        host.Run("wait 0.3");
-        Assert.True(Shown(pause));
+        host.Run("wait 0.2");
+        Assert.True(Shown(pause) && body.localScale.x < 1f);
         host.Run("wait 0.2");
         Assert.False(Shown(pause));
         Assert.Equal("", host.Errors);
@@ -554,7 +551,7 @@ public class KitTests
         float left = bullet.RemainBulletTime;
         host.Run("wait 2");
         Assert.Equal((0f, left), (Time.timeScale, bullet.RemainBulletTime));
-        host.Run("key Escape");
+        host.Closing("key Escape");
         host.Run("wait 1");   // counted down in slowed time
         Assert.Equal(0.5f, Time.timeScale);
         host.Run("wait 1");

@@ -111,7 +111,7 @@ public class RewardTests
             Assert.Equal(1, DDPlayerData.m_totalAttendanceCount);
             Assert.DoesNotContain("attendSign (hidden)", host.Run("show DDAttendanceItem 0"));
             Assert.Contains($"commentText: \"{Text("AttendancePanel.Rewarded")}\"", host.Run("wait 0.6") + host.Run("show DDAttendancePanel"));
-            Assert.Contains("-- DDAttendancePanel closed", host.Run("click DDAttendancePanel OnCloseButtonClicked"));
+            Assert.Contains("-- DDAttendancePanel closed", host.Closing("click DDAttendancePanel OnCloseButtonClicked"));
             Assert.Contains("\\u0022AttendanceCount\\u0022:\\u00221\\u0022", saved = File.ReadAllText(EngineHost.PlayerPrefsPath));
             Assert.Equal("", host.Errors);
         }
@@ -149,7 +149,7 @@ public class RewardTests
             host.Run("click DDSettingPanel OnCouponButtonClicked");
         }
         host.Run("type DDCouponPanel couponInputField " + code);
-        return host.Run("click DDCouponPanel OnRequestButtonClicked") + host.Run("wait 0.2");
+        return host.Closing("click DDCouponPanel OnRequestButtonClicked");
     }
 
     static string ServerData => File.ReadAllText(Path.Combine(Path.GetDirectoryName(EngineHost.PlayerPrefsPath), "server_data.json"));
@@ -172,7 +172,7 @@ public class RewardTests
             Assert.Contains("<input \"WELCOME2026\">", host.Run("show DDCouponPanel"));
 
             int gems = DDPlayerData.Gem;
-            string reward = host.Run("click DDCouponPanel OnRequestButtonClicked") + host.Run("wait 0.2");
+            string reward = host.Closing("click DDCouponPanel OnRequestButtonClicked");
             Assert.Contains($"contentText: \"{Text("CouponPanel.CouponRewarded")}\"", reward);
             Assert.Contains($"valueText: \"x 10 {Text("Common.CountUnit")}\"", reward);
             Assert.Contains("-- DDCouponPanel closed", reward);
@@ -193,7 +193,7 @@ public class RewardTests
     {
         using var host = Started();
         Redeem(host, "WELCOME2026");
-        host.Run("click DDValueDialogPanel OnOkButtonClicked");
+        host.Closing("click DDValueDialogPanel OnOkButtonClicked");
         int gems = DDPlayerData.Gem;
 
         string again = Redeem(host, "WELCOME2026");   // refused here, before any request
@@ -208,7 +208,7 @@ public class RewardTests
         Assert.Equal(money, DDPlayerData.TotalMoney);
         Assert.DoesNotContain("WELCOMEMONEY", ServerData);   // not used up
 
-        ObscuredPrefs.DeleteKey("UsedCouponList");   // as on another device: the server says it is used
+        ObscuredPrefs.SetString("UsedCouponList", "");   // as on another device: the server says it is used
         foreach (var (code, key) in new[] { ("OLDCOUPON", "DialogPanel.ExpiredCoupon"), ("NOSUCHCODE", "DialogPanel.InvalidCoupon"),
             ("WELCOME2026", "DialogPanel.AleadyUsedCoupon") })
         {
@@ -305,9 +305,9 @@ public class RewardTests
     public void RatingAsksAfterThePlayTimeAndNoOnlyCounts()
     {
         using var host = Started();
-        Assert.DoesNotContain("-- DDDialogPanel opened", host.Run("wait 9.5"));
+        Assert.DoesNotContain("-- DDDialogPanel opened", host.Run("wait 9"));
         Assert.Contains($"contentText: \"{Text("Rating.Ask")}\"", host.Run("wait 1"));
-        string no = host.Run("click DDDialogPanel OnNoButtonClicked");
+        string no = host.Closing("click DDDialogPanel OnNoButtonClicked");
         Assert.Contains("-- DDDialogPanel closed", no);
         Assert.DoesNotContain("OpenURL", no);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalNoticeShowedCount"));

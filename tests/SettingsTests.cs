@@ -30,7 +30,7 @@ public class SettingsTests : IDisposable
         host.Run("click DDSettingPanel Open");
         host.Run("click DDSettingPanel OnSaveToServerButtonClicked");
         Environment.SetEnvironmentVariable(SignIn, id);
-        host.Run("click DDDialogPanel OnYesButtonClicked");
+        host.Closing("click DDDialogPanel OnYesButtonClicked");
     }
 
     // The dialog's yes, and the server's answer.
@@ -89,7 +89,7 @@ public class SettingsTests : IDisposable
         using var host = Started();
         host.Run("click DDSettingPanel Open");
         Assert.Contains(Text("DialogPanel.LoginNeeded"), host.Run("click DDSettingPanel OnLoadFromServerButtonClicked"));
-        host.Run("click DDDialogPanel OnNoButtonClicked");
+        host.Closing("click DDDialogPanel OnNoButtonClicked");
         LogIn(host, "player42");
         host.Run("tap");
         host.Run("tap");
@@ -97,7 +97,7 @@ public class SettingsTests : IDisposable
         host.Run("click DDSettingPanel Open");
         Assert.Contains(Text("DialogPanel.DoYouWantToServerSave"), host.Run("click DDSettingPanel OnSaveToServerButtonClicked"));
         Assert.Contains(Text("DialogPanel.ServerSaveCompleted"), Yes(host));
-        host.Run("click DDDialogPanel OnOkButtonClicked");
+        host.Closing("click DDDialogPanel OnOkButtonClicked");
         BigInteger saved = DDPlayerData.TotalMoney;
         host.Run("tap");
         Assert.NotEqual(saved, DDPlayerData.TotalMoney);
@@ -107,7 +107,7 @@ public class SettingsTests : IDisposable
             host.Run("click DDSettingPanel Open");
             Assert.Contains(string.Format(Text("DialogPanel.DoYouWantToServerLoad"), left, 2), host.Run("click DDSettingPanel OnLoadFromServerButtonClicked"));
             Assert.Contains(Text("DialogPanel.ServerLoadCompleted"), Yes(host));
-            host.Run("click DDDialogPanel OnOkButtonClicked");
+            host.Closing("click DDDialogPanel OnOkButtonClicked");
             Assert.Equal(saved, DDPlayerData.TotalMoney);
         }
         host.Run("click DDSettingPanel Open");
@@ -126,13 +126,13 @@ public class SettingsTests : IDisposable
         host.Run("click DDSettingPanel Open");
         Assert.Contains(Text("DialogPanel.LoginNeeded"), host.Run("click DDSettingPanel OnSaveToServerButtonClicked"));
         Environment.SetEnvironmentVariable(SignIn, "player42");
-        host.Run("click DDDialogPanel OnYesButtonClicked");
+        host.Closing("click DDDialogPanel OnYesButtonClicked");
 
         // Nothing on the server: the load is refused and not counted.
         host.Run("click DDSettingPanel Open");
         host.Run("click DDSettingPanel OnLoadFromServerButtonClicked");
         Assert.Contains(Text("DialogPanel.NoServerData"), Yes(host));
-        host.Run("click DDDialogPanel OnOkButtonClicked");
+        host.Closing("click DDDialogPanel OnOkButtonClicked");
         Assert.False(PlayerPrefs.HasKey("LastServerLoadCountInOneDay"));
 
         // Loads used up on an earlier day do not count today.
@@ -140,13 +140,13 @@ public class SettingsTests : IDisposable
         PlayerPrefs.SetInt("LastServerLoadCountInOneDay", 2);
         host.Run("click DDSettingPanel Open");
         Assert.Contains(string.Format(Text("DialogPanel.DoYouWantToServerLoad"), 2, 2), host.Run("click DDSettingPanel OnLoadFromServerButtonClicked"));
-        host.Run("click DDDialogPanel OnNoButtonClicked");
+        host.Closing("click DDDialogPanel OnNoButtonClicked");
 
         // The stored account is another one: no save, the transfer mail instead.
         host.Run("click DDSettingPanel Open");
         host.Run("click DDSettingPanel OnSaveToServerButtonClicked");
         Assert.Contains(Text("DialogPanel.ServerSaveCompleted"), Yes(host));
-        host.Run("click DDDialogPanel OnOkButtonClicked");
+        host.Closing("click DDDialogPanel OnOkButtonClicked");
         Assert.Equal("player42", (string)DDPlayerData.UserAccount);
         host.Run("click DDSettingPanel Open");
         host.Run("click DDSettingPanel OnLogoutButtonClicked");
@@ -251,15 +251,15 @@ public class SettingsTests : IDisposable
         string title = host.Run("click DDTitlePanel Open");
         Assert.Contains("bgmToggleButton: <toggle off>", title);
         Assert.Contains("fxToggleButton: <toggle on>", title);
-        Assert.Contains("-- DDTitlePanel closed", host.Run("click DDTitlePanel OnPlayButtonClicked"));
+        Assert.Contains("-- DDTitlePanel closed", host.Closing("click DDTitlePanel OnPlayButtonClicked"));
         Wiring.Set(DDGameManager.Instance, "m_bonusCoin", 7);
         Assert.Contains("bonusText: \"7\"", host.Run("click DDBonusPanel Open"));
-        host.Run("key Escape");
+        host.Closing("key Escape");
 
         // Restart reloads the scene and keeps the progress made since the last save.
         BigInteger money = DDPlayerData.TotalMoney;
         host.Run("click DDPausePanel Open");
-        Assert.Contains("-- DDPausePanel closed", host.Run("click DDPausePanel OnRestartButtonClicked"));
+        Assert.Contains("-- DDPausePanel closed", host.Closing("click DDPausePanel OnRestartButtonClicked"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Contains("== MainScene ==", host.Run("wait 2"));
         Assert.Equal(money, DDPlayerData.TotalMoney);

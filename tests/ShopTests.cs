@@ -149,11 +149,11 @@ public class ShopTests
         Assert.Contains("closeButton (hidden)", trophy);
         host.Run("wait 2");
         Assert.Contains("descText: \"Neighborhood PC Café is open for business!\"", host.Run("show DDCyberCafeGetPanel"));
-        host.Run("click DDCyberCafeGetPanel OnCloseButtonClicked");
+        host.Closing("click DDCyberCafeGetPanel OnCloseButtonClicked");
         host.Run("click DDMyCollectionScrollItem 1 OnBuyButtonClicked");
         host.Run("wait 2");
         Assert.Contains("descText: \"Campus PC Café is open for business!\"", host.Run("show DDCyberCafeGetPanel"));
-        Assert.Contains("-- DDCyberCafeGetPanel closed", host.Run("click DDCyberCafeGetPanel OnCloseButtonClicked"));
+        Assert.Contains("-- DDCyberCafeGetPanel closed", host.Closing("click DDCyberCafeGetPanel OnCloseButtonClicked"));
         Assert.Equal(0, DDPlayerData.TotalMoney);
 
         BigInteger first = DDPlayerData.CyberCafeEarningList[0], second = DDPlayerData.CyberCafeEarningList[1];

@@ -26,8 +26,6 @@ namespace UnityEngine
 
         public static void LoadScene(string name) => Runtime.LoadSceneNow(name);
         public static void RunFrame() => Runtime.RunFrame();
-        public static void RunFrames(int count) { for (int i = 0; i < count; i++) Runtime.RunFrame(); }
-        public static void RunSeconds(float seconds) => RunFrames((int)Math.Ceiling(seconds / FrameDelta - 1e-4));
         public static void PressKey(KeyCode key) => Input.PressKey(key);
         public static void SetMouseButton(int button, bool down, Vector3 screenPosition) => Input.SetMouseButton(button, down, screenPosition);
         public static void SendApplicationPause(bool paused) => Runtime.SendAll("OnApplicationPause", paused);

@@ -44,7 +44,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; Write(); }
         public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value ?? ""; Write(); }
         public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key);
-        public static void DeleteKey(string key) { Remove(key); Write(); }
         public static void Save() => Write();
 
         internal static void Reset() { s_store = null; s_loadedPath = null; }

@@ -15,7 +15,6 @@ namespace UnityEngine.Events
         [NonSerialized] internal List<UnityAction> m_calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => m_calls.Add(call);
-        public void RemoveListener(UnityAction call) => m_calls.Remove(call);
         public void Invoke() { foreach (UnityAction call in m_calls.ToArray()) call(); }
 
         // A listener bound to a component's method (as the inspector wires them) is kept by a clone and pointed

@@ -12,7 +12,7 @@ using System.Threading;
 
 namespace GameServer {
     public static class Server {
-        private const string AesKey = "AES_KEY_PLACEHOLDER";
+        private const string AesKey = DDGameManager.AesKey;
         private const string CouponAesKey = "YOUR_COUPON_AES_KEY";
 
         // The game's ServerCodeTypes values.
@@ -43,30 +43,18 @@ namespace GameServer {
         public static string Start(int port, string settingsPath, string dataPath) {
             Stop();
             lock (s_lock) {
-                s_settings = DDMiniJSON.JsonDecode(File.ReadAllText(settingsPath)) as Hashtable;
-                if (s_settings == null) {
-                    throw new InvalidDataException("The server settings are not a JSON object: " + settingsPath);
-                }
+                s_settings = (Hashtable)DDMiniJSON.JsonDecode(File.ReadAllText(settingsPath));
                 s_dataPath = dataPath;
                 LoadData();
 
-                for (int attempt = 0; ; attempt++) {
-                    int usedPort = port != 0 ? port : FreePort();
-                    HttpListener listener = new HttpListener();
-                    listener.Prefixes.Add("http://127.0.0.1:" + usedPort + "/");
-                    try {
-                        listener.Start();
-                    } catch (HttpListenerException) when (port == 0 && attempt < 5) {
-                        // Another program took the free port in between; pick again.
-                        listener.Close();
-                        continue;
-                    }
-
-                    s_listener = listener;
-                    s_thread = new Thread(() => Serve(listener)) { IsBackground = true, Name = "GameServer" };
-                    s_thread.Start();
-                    return "http://127.0.0.1:" + usedPort;
-                }
+                int usedPort = port != 0 ? port : FreePort();
+                HttpListener listener = new HttpListener();
+                listener.Prefixes.Add("http://127.0.0.1:" + usedPort + "/");
+                listener.Start();
+                s_listener = listener;
+                s_thread = new Thread(() => Serve(listener)) { IsBackground = true, Name = "GameServer" };
+                s_thread.Start();
+                return "http://127.0.0.1:" + usedPort;
             }
         }
 
@@ -291,11 +279,7 @@ namespace GameServer {
                 return;
             }
 
-            Hashtable root = DDMiniJSON.JsonDecode(File.ReadAllText(s_dataPath)) as Hashtable;
-            if (root == null) {
-                // Refuse to start rather than overwrite a file we can't read.
-                throw new InvalidDataException("The server data file is not a JSON object: " + s_dataPath);
-            }
+            Hashtable root = (Hashtable)DDMiniJSON.JsonDecode(File.ReadAllText(s_dataPath));
             s_accounts = root["accounts"] as Hashtable ?? s_accounts;
             s_usedCoupons = root["used_coupons"] as Hashtable ?? s_usedCoupons;
         }

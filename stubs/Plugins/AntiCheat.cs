@@ -1,48 +1,35 @@
 // Stands in for the Anti-Cheat Toolkit's obscured types (CodeStage.AntiCheat.ObscuredTypes): ObscuredInt and
-// ObscuredString keep their value scrambled in memory and convert to and from int/string; ObscuredPrefs stores
+// ObscuredString hold their value plainly and convert to and from int/string; ObscuredPrefs stores
 // plainly through UnityEngine.PlayerPrefs (and so in the host's prefs file).
-using System.Numerics;
 using UnityEngine;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     public struct ObscuredInt
     {
-        int hidden;   // the value's bits rotated; 0 stays 0, so default(ObscuredInt) is 0
+        int value;
 
-        public static implicit operator ObscuredInt(int value) { return new ObscuredInt { hidden = (int)BitOperations.RotateLeft((uint)value, 13) }; }
-        public static implicit operator int(ObscuredInt value) { return (int)BitOperations.RotateRight((uint)value.hidden, 13); }
+        public static implicit operator ObscuredInt(int value) { return new ObscuredInt { value = value }; }
+        public static implicit operator int(ObscuredInt value) { return value.value; }
 
-        public override string ToString() { return ((int)this).ToString(); }
+        public override string ToString() { return value.ToString(); }
     }
 
     public sealed class ObscuredString
     {
-        const char Key = (char)0x5A3C;
-        readonly char[] hidden;
+        readonly string value;
 
-        ObscuredString(string value)
-        {
-            hidden = value.ToCharArray();
-            for (int i = 0; i < hidden.Length; i++) hidden[i] ^= Key;
-        }
-
-        string Reveal()
-        {
-            char[] plain = (char[])hidden.Clone();
-            for (int i = 0; i < plain.Length; i++) plain[i] ^= Key;
-            return new string(plain);
-        }
+        ObscuredString(string value) { this.value = value; }
 
         public static implicit operator ObscuredString(string value) { return value == null ? null : new ObscuredString(value); }
-        public static implicit operator string(ObscuredString value) { return (object)value == null ? null : value.Reveal(); }
+        public static implicit operator string(ObscuredString value) { return (object)value == null ? null : value.value; }
 
         public static bool operator ==(ObscuredString a, ObscuredString b) { return (string)a == (string)b; }
         public static bool operator !=(ObscuredString a, ObscuredString b) { return !(a == b); }
 
         public override bool Equals(object obj) { return obj is ObscuredString other && this == other; }
-        public override int GetHashCode() { return Reveal().GetHashCode(); }
-        public override string ToString() { return Reveal(); }
+        public override int GetHashCode() { return value.GetHashCode(); }
+        public override string ToString() { return value; }
     }
 
     public static class ObscuredPrefs
@@ -54,7 +41,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static int GetInt(string key, int defaultValue) { return PlayerPrefs.GetInt(key, defaultValue); }
         public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
         public static bool HasKey(string key) { return PlayerPrefs.HasKey(key); }
-        public static void DeleteKey(string key) { PlayerPrefs.DeleteKey(key); }
         public static void Save() { PlayerPrefs.Save(); }
     }
 }

@@ -23,10 +23,9 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        internal ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        internal ProductDefinition(string id) { this.id = id; }
 
         public string id { get; }
-        public ProductType type { get; }
     }
 
     public class ProductMetadata
@@ -45,16 +44,14 @@ namespace UnityEngine.Purchasing
 
     public class Product
     {
-        internal Product(ProductDefinition definition, ProductMetadata metadata, bool available)
+        internal Product(ProductDefinition definition, ProductMetadata metadata)
         {
             this.definition = definition;
             this.metadata = metadata;
-            availableToPurchase = available;
         }
 
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; }
-        public bool availableToPurchase { get; }
     }
 
     public class ProductCollection
@@ -110,7 +107,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -122,7 +119,7 @@ namespace UnityEngine.Purchasing
             Dictionary<string, ProductMetadata> catalog = ReadCatalog();
             List<Product> found = new List<Product>();
             foreach (ProductDefinition definition in builder.products)
-                if (catalog.TryGetValue(definition.id, out ProductMetadata metadata)) found.Add(new Product(definition, metadata, true));
+                if (catalog.TryGetValue(definition.id, out ProductMetadata metadata)) found.Add(new Product(definition, metadata));
             Console.Out.WriteLine("UnityPurchasing.Initialize products=" + string.Join(",", found.ConvertAll(p => p.definition.id)));
             if (found.Count == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
             else
@@ -174,7 +171,7 @@ namespace UnityEngine.Purchasing
             if (product == null)
             {
                 Console.Out.WriteLine("Store.InitiatePurchase id=" + productId + " unavailable");
-                listener.OnPurchaseFailed(new Product(new ProductDefinition(productId, ProductType.Consumable), new ProductMetadata("", "", ""), false),
+                listener.OnPurchaseFailed(new Product(new ProductDefinition(productId), new ProductMetadata("", "", "")),
                     PurchaseFailureReason.ProductUnavailable);
                 return;
             }

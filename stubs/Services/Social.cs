@@ -9,9 +9,7 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
         string id { get; }
-        string userName { get; }
     }
 }
 
@@ -25,15 +23,13 @@ namespace UnityEngine
 
         class LocalUser : ILocalUser
         {
-            public bool authenticated { get; private set; }
             public string id { get; private set; } = "";
-            public string userName { get; private set; } = "";
 
             public void Authenticate(Action<bool> callback)
             {
                 string userId = Environment.GetEnvironmentVariable("GAME_SIGNIN_USER_ID");
-                authenticated = !string.IsNullOrEmpty(userId);
-                id = userName = authenticated ? userId : "";
+                bool authenticated = !string.IsNullOrEmpty(userId);
+                id = authenticated ? userId : "";
                 Console.Out.WriteLine("Social.localUser.Authenticate " + (authenticated ? "signed in id=" + id : "failed: no user"));
                 if (callback != null) callback(authenticated);
             }
