@@ -247,25 +247,17 @@ public static class DDPlayerData
 
     #region 시간 경과
     /// <summary>
-    /// An amount per second for the given seconds (to the millisecond).
+    /// Owned cyber cafés gather their earning and owned companies rise by theirs for the seconds.
     /// </summary>
-    public static BigInteger ForSeconds(BigInteger amountPerSec, float seconds)
-    {
-        return amountPerSec * (long)Math.Round(seconds * 1000.0) / 1000;
-    }
-
-    /// <summary>
-    /// Owned cyber cafés gather their earning and owned companies rise by theirs for the time.
-    /// </summary>
-    public static void PassTime(float seconds)
+    public static void PassTime(int seconds)
     {
         for (int i = 0; i <= (int)m_cyberCafeLevel; i++)
-            m_cyberCafeEarningList[i] += ForSeconds(DDUpgradeDataManager.GetCyberCafeInfo((CyberCafeTypes)i).BaseEarningPerSec, seconds);
+            m_cyberCafeEarningList[i] += DDUpgradeDataManager.GetCyberCafeInfo((CyberCafeTypes)i).BaseEarningPerSec * seconds;
 
         for (int i = 0; i < m_companyBoughtList.Length; i++)
         {
             if (m_companyBoughtList[i])
-                m_companyCurrentPriceList[i] += ForSeconds(DDUpgradeDataManager.GetCompanyInfo((CompanyTypes)i).BaseEarningPerSec, seconds);
+                m_companyCurrentPriceList[i] += DDUpgradeDataManager.GetCompanyInfo((CompanyTypes)i).BaseEarningPerSec * seconds;
         }
     }
     #endregion
@@ -516,13 +508,6 @@ public static class DDPlayerData
         if (table == null || !table.ContainsKey("Money"))
             return false;
 
-        ReadSaveTable(table);
-        Recalculate();
-        return true;
-    }
-
-    private static void ReadSaveTable(Hashtable table)
-    {
         ResetAll();
         Func<string, string> get = key => table.ContainsKey(key) ? table[key].ToString() : string.Empty;
         m_totalMoney = BigInteger.Parse(get("Money"));
@@ -547,6 +532,8 @@ public static class DDPlayerData
         Nickname = get("Nickname");
         UsedCouponPackList = get("UsedCouponPackList");
         IsRemoveAds = get("RemoveAds") == "Y";
+        Recalculate();
+        return true;
     }
 
     private static void ReadList<T>(string text, T[] list, Func<string, T> parse)
