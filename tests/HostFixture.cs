@@ -62,6 +62,9 @@ public sealed class HostFixture : IDisposable
     // Runs a command that closes a popup, then waits its close tween out; returns what both printed.
     public string Closing(string command) => Run(command) + Run("wait 0.4");
 
+    // The clip the hero plays, as "state" prints it.
+    public string HeroClip => Regex.Match(Run("state"), @"hero clip (\w*)").Groups[1].Value;
+
     // The name of the last effect sound played.
     public static string LastFx()
     {

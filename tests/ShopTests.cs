@@ -21,8 +21,6 @@ public class ShopTests
     static string Row(HostFixture host, string panel, string item, int n) =>
         host.Run("show " + panel).Split('\n').First(line => line.StartsWith($"{item} #{n}:"));
 
-    static string HeroClip => ((tk2dSpriteAnimator)Wiring.Get(DDHero.Instance, "m_bodySprite")).CurrentClip.name;
-
     [Fact]
     public void SupportersLevelUpForMoneyDeployOnTheFirstPurchaseAndUnlockTheNext()
     {
@@ -56,7 +54,7 @@ public class ShopTests
         host.Run("click DDCostumePanel Open");
         host.Run("click DDCostumeScrollItem 1 OnBuyButtonClicked");
         Assert.Equal(0, DDPlayerData.TotalMoney);
-        Assert.Equal("HeroTrainingIdle", HeroClip);
+        Assert.Equal("HeroTrainingIdle", host.HeroClip);
         Assert.Contains("<equipButton> | \"Wear\"", Row(host, "DDCostumePanel", "DDCostumeScrollItem", 0));
         Assert.Contains("<equipButton off> | \"1000 won\" | \"Wearing\"", Row(host, "DDCostumePanel", "DDCostumeScrollItem", 1));
         Assert.Contains("\"Diva Dress\" | \"Every stream is a stage.\" | \"Tap earnings +200%\" | \"Auto tap 2% faster\" | <buyButton off> | \"4000 won\"",
@@ -65,12 +63,12 @@ public class ShopTests
 
         host.Run("key Escape");
         host.Run("tap");
-        Assert.Equal("HeroTrainingPlay", HeroClip);
+        Assert.Equal("HeroTrainingPlay", host.HeroClip);
         Assert.Equal(4, DDPlayerData.TotalMoney);   // 2 won a tap at hero level 1, x(1 + 1) with the tracksuit
         host.Run("click DDCostumePanel Open");
         host.Run("click DDCostumeScrollItem 0 OnEquipButtonClicked");
         Assert.Equal(CostumeTypes.Default, DDPlayerData.CurrentCostume);
-        Assert.Equal("HeroDefaultIdle", HeroClip);
+        Assert.Equal("HeroDefaultIdle", host.HeroClip);
         Assert.Contains("<equipButton> | \"1000 won\" | \"Wear\"", Row(host, "DDCostumePanel", "DDCostumeScrollItem", 1));
         Assert.Equal("", host.Errors);
     }
