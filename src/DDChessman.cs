@@ -15,6 +15,7 @@ public class DDChessman : MonoBehaviour
         set
         {
             m_targetActor = value;
+            gameObject.SetActive(true);
         }
     }
     public GameObject ThisGameObject
@@ -40,7 +41,8 @@ public class DDChessman : MonoBehaviour
 
 	private void Update ()
     {
-        // Hidden whenever there is no target or it is dead, and shown again while it lives.
+        // Hidden whenever there is no target or it is dead (Update stops with it); setting a target shows
+        // it again.
         if (m_targetActor != null && m_targetActor.IsAlive == true)
         {
             m_gameObject.SetActive(true);

@@ -144,5 +144,8 @@ public class DDComeBackManager : MonoBehaviour
 			string.Empty,
 			LocalNotification.NotificationExecuteMode.Inexact
 		);
+
+		// Kept for the next launch, whose CancelPreviousNotifications cancels these three.
+		PlayerPrefs.SetInt("last_push_id", m_lastPushId);
 	}
 }

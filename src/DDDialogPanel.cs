@@ -124,18 +124,20 @@ public class DDDialogPanel : DDPopUpPanel
 
 
     /// <summary>
-    /// The callback runs before the button is disabled and closed, so it may reopen the dialog with
-    /// new content; disabling blocks double clicks.
+    /// The button is disabled before the callback runs, so it may reopen the dialog with new content
+    /// (its Open sets new callbacks and the dialog then stays open); disabling blocks double clicks.
     /// </summary>
     public void OnYesButtonClicked()
     {
-        if (OnYes != null)
-            OnYes();
+        System.Action onYes = OnYes;
 
         m_yesButton.interactable = false;
         DDSoundManager.Instance.PlayFx(m_yesFx);
 
-        if (m_autoCloseWhenYes)
+        if (OnYes != null)
+            OnYes();
+
+        if (m_autoCloseWhenYes && OnYes == onYes)
             Close();
     }
 

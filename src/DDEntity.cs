@@ -172,16 +172,22 @@ public abstract class DDEntity : DDThing
     }
 
     /// <summary>
-    /// Only the timestamp moves here. It is refreshed when no id is held, when forced, or when more
-    /// than the interval has passed since the last refresh. The id itself is returned unchanged.
+    /// A new id is taken, and the timestamp refreshed, when no id is held, when forced, or when more
+    /// than the interval has passed since the last refresh; otherwise the held id is returned.
     /// </summary>
     public int GetAttackId(float attackIdIncreaseIntervalTime, bool forceNewId)
     {
         if (m_attackId == 0 || forceNewId)
+        {
+            m_attackId = DDAttackManager.GenerateAttackId();
             m_lastAttackIdGetTime = Time.time;
+        }
         else if (attackIdIncreaseIntervalTime > 0.0f &&
                  Time.time - attackIdIncreaseIntervalTime > m_lastAttackIdGetTime)
+        {
+            m_attackId = DDAttackManager.GenerateAttackId();
             m_lastAttackIdGetTime = Time.time;
+        }
 
         return m_attackId;
     }
@@ -261,12 +267,11 @@ public abstract class DDEntity : DDThing
     }
 
     /// <summary>
-    /// The name passed to CancelInvoke includes the time, so it never matches a pending invoke, and
-    /// earlier ResetUntouchable calls still fire.
+    /// A pending ResetUntouchable from an earlier call is cancelled, so the newest period decides.
     /// </summary>
     protected virtual void SetUntouchable(float time)
     {
-        CancelInvoke("SetUntouchable : " + Time.time);
+        CancelInvoke("ResetUntouchable");
         EnableBodyCollider(false);
         Invoke("ResetUntouchable", time);
     }

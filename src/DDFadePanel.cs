@@ -55,6 +55,7 @@ public class DDFadePanel : DDPopUpPanel
 
     public void FadeIn(float duration)
     {
+        Activate();
         StartCoroutine(CoFadeIn(duration));
     }
 

@@ -106,7 +106,7 @@ public class DDGachaMachineHooker : MonoBehaviour
 			{
 				m_hookerBaseTransform.Rotate(0, 0, -m_hookSwingSpeed * Time.deltaTime);
 				// 스윙 각도가 최소 각도보다 작으면...
-				if (m_hookerBaseTransform.localRotation.eulerAngles.z < m_minHookSwingAngle)
+				if (Mathf.DeltaAngle(m_minHookSwingAngle, m_hookerBaseTransform.localRotation.eulerAngles.z) < 0)
 				{
 					m_hookerBaseTransform.localRotation = Quaternion.Euler(0, 0, m_minHookSwingAngle);
 					// Flips the direction by negating the enum's integer value, which relies on
@@ -119,7 +119,7 @@ public class DDGachaMachineHooker : MonoBehaviour
 			{
 				m_hookerBaseTransform.Rotate(0, 0, m_hookSwingSpeed * Time.deltaTime);
 				// 스윙 각도가 최대 각도보다 크면...
-				if (m_hookerBaseTransform.localRotation.eulerAngles.z > m_maxHookSwingAngle)
+				if (Mathf.DeltaAngle(m_maxHookSwingAngle, m_hookerBaseTransform.localRotation.eulerAngles.z) > 0)
 				{
 					m_hookerBaseTransform.localRotation = Quaternion.Euler(0, 0, m_maxHookSwingAngle);
 					m_swingDirection = (HorizontalDirections)((int)m_swingDirection * -1);

@@ -285,7 +285,7 @@ public class DDGearManager : MonoBehaviour
         for (int i = 0; i < m_roomList.Length; i++)
         {
             // Searches children on each call, so the cost grows with the size of the rooms.
-            SpriteRenderer[] spriteList = m_roomList[i].GetComponentsInChildren<SpriteRenderer>();
+            SpriteRenderer[] spriteList = m_roomList[i].GetComponentsInChildren<SpriteRenderer>(true);
 
             for (int j = 0; j < spriteList.Length; j++)
             {

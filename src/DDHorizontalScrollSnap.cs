@@ -69,14 +69,14 @@ public class DDHorizontalScrollSnap : MonoBehaviour, IBeginDragHandler, IEndDrag
         {
             for (int i = 0; i < _screens; ++i)
             {
-                // With one page this divides zero by zero and gives NaN.
-                _scroll_rect.horizontalNormalizedPosition = (float)i / (float)(_screens - 1);
+                // One page stands at 0 (the divisor is kept at least 1).
+                _scroll_rect.horizontalNormalizedPosition = (float)i / (float)Mathf.Max(_screens - 1, 1);
                 _positions.Add(_screensContainer.localPosition);
             }
         }
 
         // Start page is 1-based; _startingScreen 1 gives normalized position 0, the leftmost page.
-        _scroll_rect.horizontalNormalizedPosition = (float)(_startingScreen - 1) / (float)(_screens - 1);
+        _scroll_rect.horizontalNormalizedPosition = (float)(_startingScreen - 1) / (float)Mathf.Max(_screens - 1, 1);
 
         //Get container size
         _containerSize = (int)_screensContainer.gameObject.GetComponent<RectTransform>().offsetMax.x;
@@ -149,7 +149,8 @@ public class DDHorizontalScrollSnap : MonoBehaviour, IBeginDragHandler, IEndDrag
         // with a width of 900 and 3 pages, offset 450 gives page 1.
         absPoz = Mathf.Clamp(absPoz, 1, _containerSize - 1);
 
-        float calc = (absPoz / _containerSize) * _screens;
+        // One page has no width to scroll: it is page 0.
+        float calc = _containerSize > 0 ? (absPoz / _containerSize) * _screens : 0;
         return (int)calc;
     }
 

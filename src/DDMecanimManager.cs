@@ -50,8 +50,8 @@ public class DDMecanimManager {
             return false;
         }
 
-        // Compares normalizedTime with the state length in seconds.
-        if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime > animator.GetCurrentAnimatorStateInfo(0).length) {
+        // normalizedTime counts plays of the state: past 1 it has played through once.
+        if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime > 1.0f) {
             return false;
         }
 

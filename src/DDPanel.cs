@@ -40,7 +40,7 @@ public class DDPanel : MonoBehaviour
         m_transform.localPosition = Vector3.zero;
         ((RectTransform)m_transform).offsetMin = Vector2.zero;
         ((RectTransform)m_transform).offsetMax = Vector2.zero;
-        ((RectTransform)m_transform).sizeDelta = Vector2.one;
+        ((RectTransform)m_transform).sizeDelta = Vector2.zero;
     }
 
     public virtual void Deactivate()

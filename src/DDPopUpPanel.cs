@@ -52,12 +52,12 @@ public class DDPopUpPanel : DDPanel
 			if(m_doDestroyWhenClose)
 			{
 				// The extra 0.1 s lets the close tween finish before the panel is destroyed or
-				// hidden.
-				Invoke ("DestroyThis", m_popUpClose.PopUpTime + 0.1f);
+				// hidden; both wait in real time, as the tween does, so a close during a pause ends.
+				StartCoroutine (CoInvokeRealtime (DestroyThis, m_popUpClose.PopUpTime + 0.1f));
 			}
 			else
 			{
-				Invoke ("Deactivate", m_popUpClose.PopUpTime + 0.1f);
+				StartCoroutine (CoInvokeRealtime (Deactivate, m_popUpClose.PopUpTime + 0.1f));
 			}
 		}
 		else
@@ -86,5 +86,11 @@ public class DDPopUpPanel : DDPanel
 	void DestroyThis()
 	{
 		Destroy (m_gameObject);
+	}
+
+	System.Collections.IEnumerator CoInvokeRealtime(System.Action method, float time)
+	{
+		yield return new WaitForSecondsRealtime (time);
+		method ();
 	}
 }

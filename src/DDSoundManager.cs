@@ -48,9 +48,8 @@ public class DDSoundManager : MonoBehaviour {
 
     private void LateUpdate() {
         for (int ct = 0; ct < m_toPlayfxList.Count; ct++) {
-            // PlayOneShot's scale multiplies the source volume, already set to the same level, so
-            // level 3 gives 0.6 × 0.6 = 0.36.
-            m_fxAudioSource.PlayOneShot(m_toPlayfxList[ct], m_fxVolumeLevel * 0.2f);
+            // The source volume already holds the level (level 3 gives 0.6), so the clip plays at scale 1.
+            m_fxAudioSource.PlayOneShot(m_toPlayfxList[ct]);
         }
 
         m_toPlayfxList.Clear();

@@ -247,7 +247,7 @@ public class DDSupporterScrollItem : DDScrollItem
 
 				// No tinting frame
 				m_availableFrameImage.enabled = false;
-				m_gotFrameImage.enabled = true;
+				m_gotFrameImage.enabled = false;
 			}
 		}
 		// If previous supporter already bought

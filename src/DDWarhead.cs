@@ -50,14 +50,14 @@ public class DDWarhead : DDEntity
     }
 
     /// <summary>
-    /// attackPower and isCritical are not stored, so m_attackPower keeps whatever value it had
-    /// before.
+    /// isCritical is not stored; attackPower is what a hit sends.
     /// </summary>
     public DDThing Reset(bool deactivateWhenOutOfStageArea, float attackPower, bool isCritical)
     {
         Reset();
 
         m_deactivateWhenOutOfStageArea = deactivateWhenOutOfStageArea;
+        m_attackPower = attackPower;
         StopAllCoroutines();
 
         return this;

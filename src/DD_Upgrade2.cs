@@ -205,9 +205,7 @@ public class DDUpgradeDataManager
                 Hashtable table = (Hashtable)arrTable[i];
                 DDSupporterInfo supporterInfo = new DDSupporterInfo();
                 supporterInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
-                // float.Parse uses the current culture, so a comma-decimal locale may misread this
-                // value.
-                supporterInfo.AdditionalPriceUpRatePerLevel = float.Parse(table["AdditionalPriceUpRatePerLevel"].ToString());
+                supporterInfo.AdditionalPriceUpRatePerLevel = float.Parse(table["AdditionalPriceUpRatePerLevel"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 supporterInfo.BaseEarning = BigInteger.Parse(table["BaseEarningPerSec"].ToString().Replace(",", string.Empty));
                 supporterInfo.AdditionalEarningRatePerLevel = int.Parse(table["AdditionalEarningRatePerLevel"].ToString().Replace(",", string.Empty));
 
@@ -237,7 +235,7 @@ public class DDUpgradeDataManager
                 DDCostumeInfo costumeInfo = new DDCostumeInfo();
                 costumeInfo.BasePrice = BigInteger.Parse(table["BasePrice"].ToString().Replace(",", string.Empty));
                 costumeInfo.EffectRate = int.Parse(table["EffectRate"].ToString());
-                costumeInfo.AutoTapIntervalTimeReduceRate = float.Parse(table["AutoTapIntervalTimeReduceRate"].ToString());
+                costumeInfo.AutoTapIntervalTimeReduceRate = float.Parse(table["AutoTapIntervalTimeReduceRate"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 m_costumeInfoList.Add(costumeInfo);
             }
         }
@@ -323,7 +321,7 @@ public class DDUpgradeDataManager
                 DDBoosterInfo boosterInfo = new DDBoosterInfo();
                 boosterInfo.Price = int.Parse(table["Price"].ToString().Replace(",", string.Empty));
                 boosterInfo.EffectValue= int.Parse(table["EffectValue"].ToString());
-                boosterInfo.Time= float.Parse(table["Time"].ToString());
+                boosterInfo.Time= float.Parse(table["Time"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
                 m_boosterInfoList.Add(boosterInfo);
             }
         }

@@ -71,6 +71,14 @@ public class HostTests
         Assert.Equal("Y", PlayerPrefs.GetString("RatingCompleted"));
         Assert.Equal("yesFx", HostFixture.LastFx());
 
+        // A Yes callback may reopen its dialog with new content: it stays open, its Yes on.
+        DDDialogPanel dialog = DDDialogManager.Instance.GetDialog();
+        dialog.Open("", "first", "Yes", () => dialog.Open("", "second", "Yes", null, "No"), "No");
+        host.Closing("click DDDialogPanel OnYesButtonClicked");
+        Assert.True(dialog.isActiveAndEnabled && ((UnityEngine.UI.Button)Wiring.Get(dialog, "m_yesButton")).interactable);
+        Assert.Equal("second", ((UnityEngine.UI.Text)Wiring.Get(dialog, "m_contentText")).text);
+        host.Closing("click DDDialogPanel OnNoButtonClicked");
+
         host.Run("click DDShopPanel Open");
         string warning = host.Run("click DDShopItem 0 OnBuyButtonClicked");
         Assert.Contains($"contentText: \"{Text("DialogPanel.NoEarningPerSecWarningForIAP")}\"", warning);

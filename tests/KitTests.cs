@@ -104,12 +104,12 @@ public class KitTests
         Assert.InRange(hp, 1, 2);
         Transform body = ((Component)Field(enemy, "m_bodySprite")).transform;
         Wiring.Set(enemy, "m_isNoHurtEnemy", true);   // first as an enemy that takes no harm: the hit only shows
-        Spawn(host, "warhead Default 0.5 0");
+        ((DDWarhead)Spawn(host, "warhead Default 0.5 0")).Reset(true, 3f, false);
         host.Run("trigger DDWarhead 0 DDEnemy 0");   // the warhead's collider touches the enemy's
         Assert.Equal(hp, enemy.RemainHp);
         Assert.Equal(new Vector3(1, 0, 0), At(ShownEffect(EffectCodes.HitDust)));
         DDTextSign sign = DDTextSignPool.Instance.ThingList.Cast<DDTextSign>().Single(Shown);
-        Assert.Equal("0", sign.GetComponent<TextMesh>().text);   // the warhead's attack power is never set
+        Assert.Equal("3", sign.GetComponent<TextMesh>().text);   // the warhead's attack power
         Assert.InRange(At(sign).x, 0.7f, 1.3f);
         Assert.InRange(At(sign).y, 1f, 1.5f);
         Assert.Equal(-0.1f, body.localPosition.x, 3);   // the shake's first step
@@ -156,7 +156,18 @@ public class KitTests
         enemy.SaveAttackedAttackId(6);   // already held: not queued again
         enemy.SaveAttackedAttackId(7);
         Assert.False(enemy.IsAleadyAttackedAttackId(2));
-        Assert.Equal(0, enemy.GetAttackId(0.5f, true));   // the id itself never grows
+        int attack = enemy.GetAttackId(0.5f, false);
+        Assert.True(attack > 0 && attack == enemy.GetAttackId(0.5f, false));   // one attack keeps its id
+        host.Run("wait 0.6");
+        Assert.True(enemy.GetAttackId(0.5f, false) > attack && !enemy.IsAleadyAttackedAttackId(enemy.AttackId));   // the next lands
+        var untouchable = typeof(DDEntity).GetMethod("SetUntouchable", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        untouchable.Invoke(enemy, new object[] { 1f });
+        host.Run("wait 0.5");
+        untouchable.Invoke(enemy, new object[] { 1f });   // again: the newer period decides
+        host.Run("wait 0.7");
+        Assert.False(enemy.BodyCollider.enabled);
+        host.Run("wait 0.4");
+        Assert.True(enemy.BodyCollider.enabled);
 
         enemy.LookLeft();
         Assert.Equal(HorizontalDirections.Left, enemy.FrontSide);
@@ -353,6 +364,10 @@ public class KitTests
         Assert.Equal(100f, chessmen[1].transform.localPosition.x, 3);
         Assert.False(Shown(chessmen[0]));
         Assert.Same(chessmen[0], map.GetEnemyChessman());   // a hidden chessman is handed out again
+        Assert.False(Shown(map.PlayerHeroChessman));   // no target yet
+        map.PlayerHeroChessman.TargetActor = enemies[1];
+        host.Run("wait 0.1");
+        Assert.True(Shown(map.PlayerHeroChessman));
     }
 
     [Fact]
@@ -377,6 +392,16 @@ public class KitTests
         Turn("click DDHorizontalScrollSnap PrevButton", 1);
         Turn("click DDHorizontalScrollSnap PrevButton", 0);
         Turn("click DDHorizontalScrollSnap PrevButton", 0);   // the first page
+
+        Transform content = snap.GetComponent<ScrollRect>().content;
+        content.GetChild(2).SetParent(null);
+        content.GetChild(1).SetParent(null);   // the same with one page
+        snap.gameObject.SetActive(false);
+        var one = ((GameObject)Object.Instantiate(snap.gameObject, snap.transform.parent)).GetComponent<DDHorizontalScrollSnap>();
+        one.gameObject.SetActive(true);
+        host.Run("wait 0.1");
+        Assert.Equal(0, one.CurrentScreen());
+        Assert.True(one.Pagination.GetComponentsInChildren<Toggle>()[0].isOn && !float.IsNaN(one.GetComponent<ScrollRect>().content.localPosition.x));
         Assert.Equal("", host.Errors);
     }
 
@@ -438,6 +463,8 @@ public class KitTests
         fade.FadeInImmediately();
         Assert.False(Shown(fade));
         Assert.Equal(stacked, DDPopUpPanelManager.Instance.PanelStackCount);
+        fade.FadeIn(0.5f);   // from hidden too
+        Assert.True(Shown(fade));
 
         var slide = (DDSlideShutterPanel)DDShutterPanel.Instance;
         var shutters = (GameObject[])Field(slide, "m_shutterList");
@@ -469,6 +496,9 @@ public class KitTests
         Assert.True(body.localScale.x < 1f);
         host.Run("wait 0.2");
         Assert.Equal(Vector3.one, body.localScale);
+        host.Run("click DDBonusPanel Open");   // a popup over it closes while time stands still
+        host.Closing("key Escape");
+        Assert.False(Shown(DDBonusPanel.Instance));
         host.Run("key Escape");
         host.Run("wait 0.2");
         Assert.True(Shown(pause) && body.localScale.x < 1f);
@@ -513,6 +543,17 @@ public class KitTests
         float back = Angle();
         host.Run("wait 0.3");
         Assert.NotEqual(back, Angle());   // swinging again
+
+        Wiring.Set(Wiring.Set(hooker, "m_minHookSwingAngle", 0f), "m_maxHookSwingAngle", 180f);   // the default least angle
+        hooker.StartSwing();
+        angles.Clear();
+        for (int i = 0; i < 90; i++)
+        {
+            host.Run("wait 0.03");
+            angles.Add(Angle());
+        }
+        Assert.Equal(0f, angles.Min(), 2);   // it turns back at 0, not past it
+        Assert.True(angles.Max() <= 180f);
         Assert.Equal("", host.Errors);
     }
 
@@ -615,7 +656,7 @@ public class KitTests
                 Assert.DoesNotContain("", new[] { DDMarketDataManager.GetRatingUrl(market, country), DDMarketDataManager.GetInstallUrl(market, country) });
         Assert.Equal("", DDOtherAppsDataManager.GetInstallUrl("app99", MarketTypes.GooglePlay, SalesCountryTypes.Global));
 
-        var sprites = DDGearManager.Instance.GetComponentsInChildren<SpriteRenderer>();   // the shown room's gear
+        var sprites = DDGearManager.Instance.gameObject.GetComponentsInChildren<SpriteRenderer>(true);   // every room's gear, hidden ones too
         DDGearManager.Instance.SetLeave(true);
         Assert.All(sprites, s => Assert.Equal(Color.gray, s.color));
         DDGearManager.Instance.SetLeave(false);

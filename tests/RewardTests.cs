@@ -378,6 +378,7 @@ public class RewardTests
         string back = host.Run("pause off");
         Assert.Equal(new[] { "3", "2", "1" }, Regex.Matches(back, @"CancelNotification id=(\d+)").Select(m => m.Groups[1].Value));
         Assert.Equal(new[] { 4, 5, 6 }, Notifications(host.Run("pause on")).Select(n => n.id));
+        Assert.Equal(6, PlayerPrefs.GetInt("last_push_id"));   // a relaunch cancels them
         Assert.Equal("", host.Errors);
     }
 

@@ -77,7 +77,7 @@ public class SettingsTests : IDisposable
         Assert.Contains("player42", mail);
 
         host.Run("click DDSettingPanel Open");
-        Assert.Contains("-- DDSettingPanel closed", host.Run("click DDSettingPanel OnLogoutButtonClicked"));
+        Assert.Contains("-- DDSettingPanel closed", host.Closing("click DDSettingPanel OnLogoutButtonClicked"));
         Assert.False(DDSocialManager.Instance.IsLoggedIn);
         Assert.Contains("idText: \"\"", host.Run("click DDSettingPanel Open"));
         Assert.Equal("", host.Errors);

@@ -1,5 +1,6 @@
 // Jobs 14 to 19 of shared/jobs.md through the host: supporters, costumes, media, pets, companies, cyber cafés; then
 // the rules they rest on: money, order, unlock level, gear sets, max level, prices that rise, earnings gathered.
+using System.Globalization;
 using System.Linq;
 using System.Numerics;
 using Host;
@@ -45,6 +46,24 @@ public class ShopTests
         Assert.Contains("titleText: \"Supporters - 11 won/sec\"", host.Run("show DDSupporterPanel"));
         Assert.Equal(11, DDMainScene.Instance.EarningPerSec);
         Assert.Equal("", host.Errors);
+    }
+
+    [Fact]
+    public void PricesRiseTheSameInACommaDecimalLocale()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // the data's "0.07" is no 7 here
+        try
+        {
+            using var host = Start(1300);
+            host.Run("click DDSupporterPanel Open");
+            host.Run("click DDSupporterScrollItem 0 OnLevelUpButtonClicked");
+            Assert.Contains("\"Mom Lv.1\" | \"Sends snacks and pocket money.\" | \"53 won\"", Row(host, "DDSupporterPanel", "DDSupporterScrollItem", 0));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -157,7 +157,7 @@ namespace UnityEngine
         public void Play() { m_playing = m_Clip != null; m_paused = false; }
         public void Pause() => m_paused = true;
         public void UnPause() => m_paused = false;
-        public void PlayOneShot(AudioClip clip, float volumeScale) => m_lastOneShot = clip;
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => m_lastOneShot = clip;
     }
 
     public struct AnimatorStateInfo

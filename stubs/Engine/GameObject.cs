@@ -80,7 +80,7 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 
-        internal T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var list = new List<T>();
             Collect(this, list, includeInactive);

@@ -146,6 +146,12 @@ namespace UnityEngine
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
         public static float Min(float a, float b) => a < b ? a : b;
+        // The shortest turn from current to target, in -180..180 degrees.
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = ((target - current) % 360f + 360f) % 360f;
+            return delta > 180f ? delta - 360f : delta;
+        }
     }
 
     public static class Random

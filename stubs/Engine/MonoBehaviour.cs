@@ -1,4 +1,4 @@
-// Stands in for UnityEngine.MonoBehaviour and its coroutines (Coroutine, YieldInstruction, WaitForSeconds),
+// Stands in for UnityEngine.MonoBehaviour and its coroutines (Coroutine, YieldInstruction, WaitForSeconds(Realtime)),
 // Invoke and the ScriptableObject/StateMachineBehaviour bases.
 using System.Collections;
 using System.Collections.Generic;
@@ -43,6 +43,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_seconds = seconds; }
     }
 
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal readonly float m_seconds;
+        public WaitForSecondsRealtime(float time) { m_seconds = time; }
+    }
+
     // A running coroutine: a stack of iterators (a yielded IEnumerator runs nested) and what it waits for.
     public sealed class Coroutine : YieldInstruction
     {
@@ -57,6 +63,7 @@ namespace UnityEngine
         internal bool Ready => m_yieldFrame < Runtime.s_frame && m_wait switch
         {
             WaitForSeconds _ => Time.time >= m_resumeAt,
+            WaitForSecondsRealtime _ => Time.realtimeSinceStartup >= m_resumeAt,
             Coroutine c => c.m_done,
             WWW w => w.isDone,
             _ => true,
@@ -77,6 +84,7 @@ namespace UnityEngine
                 m_wait = y;
                 m_yieldFrame = Runtime.s_frame;
                 if (y is WaitForSeconds ws) m_resumeAt = Time.time + ws.m_seconds;
+                if (y is WaitForSecondsRealtime wr) m_resumeAt = Time.realtimeSinceStartup + wr.m_seconds;
                 return;
             }
             m_done = true;
