@@ -515,13 +515,18 @@ public class KitTests
         var swing = (Transform)Field(hooker, "m_hookerBaseTransform");
         var hook = (Transform)Field(hooker, "m_hookTransform");
         float Angle() => swing.localRotation.eulerAngles.z;
-        hooker.StartSwing();
-        var angles = new List<float>();
-        for (int i = 0; i < 90; i++)
+        List<float> Swing()   // 90 frames of swinging, the angle after each
         {
-            host.Run("wait 0.03");
-            angles.Add(Angle());
+            hooker.StartSwing();
+            var seen = new List<float>();
+            for (int i = 0; i < 90; i++)
+            {
+                host.Run("wait 0.03");
+                seen.Add(Angle());
+            }
+            return seen;
         }
+        var angles = Swing();
         Assert.Equal(340f, angles.Max(), 2);
         Assert.Equal(200f, angles.Min(), 2);
 
@@ -545,13 +550,7 @@ public class KitTests
         Assert.NotEqual(back, Angle());   // swinging again
 
         Wiring.Set(Wiring.Set(hooker, "m_minHookSwingAngle", 0f), "m_maxHookSwingAngle", 180f);   // the default least angle
-        hooker.StartSwing();
-        angles.Clear();
-        for (int i = 0; i < 90; i++)
-        {
-            host.Run("wait 0.03");
-            angles.Add(Angle());
-        }
+        angles = Swing();
         Assert.Equal(0f, angles.Min(), 2);   // it turns back at 0, not past it
         Assert.True(angles.Max() <= 180f);
         Assert.Equal("", host.Errors);
