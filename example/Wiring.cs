@@ -1,5 +1,5 @@
 // The host's scene-file stand-in: sets serialized fields as a scene or prefab file would. Fill gives every field
-// a job reads a blank placeholder (a child object with its Text, Image, Button..., a Sprite, an AudioClip, a tk2d
+// the game reads a blank placeholder (a child object with its Text, Image, Button..., a Sprite, an AudioClip, a tk2d
 // animator with the clip library), Unity's empty defaults ("" strings, empty arrays, new serializable objects) and
 // arrays as long as the code indexes them; Wire presses the right handler with each button, as the Inspector does.
 using System;
@@ -37,7 +37,7 @@ namespace Host
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        // The lengths the code indexes (shared/data.md part 5), by "DeclaringType.field".
+        // The lengths the code indexes, by "DeclaringType.field".
         public static readonly Dictionary<string, int> Lengths = new Dictionary<string, int>
         {
             ["DDIconManager.IconGradeList"] = 6, ["DDIconManager.IconSupporterList"] = 7, ["DDIconManager.IconGearList"] = 120,

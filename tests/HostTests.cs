@@ -1,4 +1,4 @@
-// Jobs 1 to 3 of shared/jobs.md through the host: the launch, the back key and the quit panel, the dialogs.
+// Through the host: the launch, the back key and the quit panel, the dialogs.
 using Host;
 using UnityEngine;
 using Xunit;

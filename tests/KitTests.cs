@@ -1,4 +1,4 @@
-// Jobs 34 to 40 of shared/jobs.md through the host: the kit's pools, entities, warheads and traps, signs and boards, UI
+// Through the host: the kit's pools, entities, warheads and traps, signs and boards, UI
 // widgets, the gacha machine and the helpers, taken from their pools or placed as a scene would (the host's spawn and
 // place) and driven with frames, keys and the engine's messages (triggers, drags, animator state callbacks).
 using System;
@@ -71,7 +71,7 @@ public class KitTests
     }
 
     [Fact]
-    public void PoolsReuseOnlyTheSameCodeSetTheCampAgainAndCountAsWritten()
+    public void PoolsReuseOnlyTheSameCodeSetTheCampAgainAndCount()
     {
         using var host = new HostFixture();
         var ninja = (DDEnemy)Spawn(host, "actor Ninja");
@@ -136,7 +136,7 @@ public class KitTests
     }
 
     [Fact]
-    public void InvincibilityAttackIdsFacingAndTheBodyColourWorkAsWritten()
+    public void InvincibilityAttackIdsFacingAndTheBodyColourWork()
     {
         using var host = new HostFixture();
         var enemy = (DDEnemy)Spawn(host, "actor Ninja");
@@ -599,7 +599,7 @@ public class KitTests
     }
 
     [Fact]
-    public void TheSpriteAndMecanimHelpersPlayStopAndReportAsWritten()
+    public void TheSpriteAndMecanimHelpersPlayStopAndReport()
     {
         using var host = new HostFixture();
         var sprite = (tk2dSpriteAnimator)Wiring.Make(typeof(tk2dSpriteAnimator), null, "Sprite");
@@ -628,7 +628,7 @@ public class KitTests
     }
 
     [Fact]
-    public void FsmBehavioursUrlsAndTheGearLeaveTintWorkAsWritten()
+    public void FsmBehavioursUrlsAndTheGearLeaveTintWork()
     {
         using var host = new HostFixture();
         var animator = new GameObject("Watcher").AddComponent<Animator>();

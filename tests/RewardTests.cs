@@ -1,4 +1,4 @@
-// Jobs 20 to 27 of shared/jobs.md through the host: achievements, attendance, coupons, delivery, reward ads, rating,
+// Through the host: achievements, attendance, coupons, delivery, reward ads, rating,
 // tips, come-back notifications; then the rules and error paths they rest on.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Jobs 28 to 33 of shared/jobs.md through the host: settings, server save and load, shop, screen saver, pause, title
+// Through the host: settings, server save and load, shop, screen saver, pause, title
 // and bonus panels, sound and texts; then the rules and error paths they rest on.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Jobs 14 to 19 of shared/jobs.md through the host: supporters, costumes, media, pets, companies, cyber cafés; then
+// Through the host: supporters, costumes, media, pets, companies, cyber cafés; then
 // the rules they rest on: money, order, unlock level, gear sets, max level, prices that rise, earnings gathered.
 using System.Globalization;
 using System.Linq;
