@@ -40,15 +40,15 @@ namespace Host
         // Runs one command; false when the player quits.
         public static bool Run(string line)
         {
-            string[] a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (a.Length == 0) return true;
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return true;
             try
             {
-                switch (a[0])
+                switch (words[0])
                 {
                     case "tap":
-                        var point = a.Length > 2 ? new Vector3(float.Parse(a[1]), float.Parse(a[2]), 0) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
-                        for (int i = a.Length > 3 ? int.Parse(a[3]) : 1; i > 1; i--)   // an auto-clicker's taps: one a frame
+                        var point = words.Length > 2 ? new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+                        for (int i = words.Length > 3 ? int.Parse(words[3]) : 1; i > 1; i--)   // an auto-clicker's taps: one a frame
                         {
                             EngineHost.SetMouseButton(0, true, point);
                             EngineHost.SetMouseButton(0, false, point);
@@ -59,23 +59,23 @@ namespace Host
                         EngineHost.SetMouseButton(0, false, point);
                         break;
                     case "wait":
-                        for (int i = (int)Math.Ceiling(float.Parse(a[1]) / EngineHost.FrameDelta - 1e-4); i > 1; i--) Frame();
+                        for (int i = (int)Math.Ceiling(float.Parse(words[1]) / EngineHost.FrameDelta - 1e-4); i > 1; i--) Frame();
                         break;
-                    case "click": Click(a); break;
-                    case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(a[1], true)); break;
-                    case "type": TypeInto(a); break;
-                    case "spawn": Spawn(a); break;
-                    case "place": PlacePart(a); break;
-                    case "call": CallPart(a); return true;
-                    case "trigger": Trigger(a); break;
-                    case "drag": Drag(a); break;
+                    case "click": Click(words); break;
+                    case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(words[1], true)); break;
+                    case "type": TypeInto(words); break;
+                    case "spawn": Spawn(words); break;
+                    case "place": PlacePart(words); break;
+                    case "call": CallPart(words); return true;
+                    case "trigger": Trigger(words); break;
+                    case "drag": Drag(words); break;
                     case "show":
-                        Component c = Find(a[1], a.Length > 2 ? int.Parse(a[2]) : 0);
-                        if (c == null) Console.WriteLine($"no {a[1]} in the scene");
+                        Component c = Find(words[1], words.Length > 2 ? int.Parse(words[2]) : 0);
+                        if (c == null) Console.WriteLine($"no {words[1]} in the scene");
                         else Show(c.gameObject, "");
                         return true;
                     case "state": State(); return true;
-                    case "pause": EngineHost.SendApplicationPause(a[1] == "on"); break;
+                    case "pause": EngineHost.SendApplicationPause(words[1] == "on"); break;
                     case "quit":
                         Application.Quit();
                         return false;
@@ -106,29 +106,29 @@ namespace Host
             return EngineHost.SceneObjects.Select(go => get.Invoke(go, null) as Component).Where(c => c != null).ElementAtOrDefault(which);
         }
 
-        // COMPONENT [WHICH] from a[k] (or a scene object's name, as "Floor"): that part; k moves past it.
-        static Component Part(string[] a, ref int k, bool which = true)
+        // COMPONENT [WHICH] from words[k] (or a scene object's name, as "Floor"): that part; k moves past it.
+        static Component Part(string[] words, ref int k, bool which = true)
         {
-            string name = a[k++];
+            string name = words[k++];
             int w = 0;
-            if (which && k < a.Length && int.TryParse(a[k], out w)) k++;
+            if (which && k < words.Length && int.TryParse(words[k], out w)) k++;
             return Find(name, w) ?? EngineHost.SceneObjects.FirstOrDefault(go => go.name == name)?.transform ?? throw new ArgumentException($"no {name} in the scene");
         }
 
         // spawn POOL CODE [x y [ANGLE]]: what the stage code does with a pool (effect, item, actor, warhead, porter): the thing
         // of that code (an inactive one again, else a new clone of its prefab) placed at world (x, y) turned ANGLE degrees,
         // reset (a warhead to leave at the stage's edge) and taken off. An actor is of the enemy camp, a warhead the player's.
-        static void Spawn(string[] a)
+        static void Spawn(string[] words)
         {
-            float At(int i) => a.Length > i ? float.Parse(a[i]) : 0f;
-            DDThing thing = a[1] switch
+            float At(int i) => words.Length > i ? float.Parse(words[i]) : 0f;
+            DDThing thing = words[1] switch
             {
-                "effect" => DDEffectPool.Instance.GetEffect(Enum.Parse<EffectCodes>(a[2])),
-                "item" => DDItemPool.Instance.GetItem(Enum.Parse<ItemCodes>(a[2])),
-                "actor" => DDActorPool.Instance.GetActor(Enum.Parse<ActorCodes>(a[2]), CampTypes.EnemyCamp),
-                "warhead" => DDWarheadPool.Instance.GetWarhead(Enum.Parse<CostumeTypes>(a[2]), CampTypes.PlayerCamp),
-                "porter" => DDItemPorterPool.Instance.GetPorter(Enum.Parse<ItemPorterCodes>(a[2])),
-                _ => throw new ArgumentException($"no pool {a[1]}"),
+                "effect" => DDEffectPool.Instance.GetEffect(Enum.Parse<EffectCodes>(words[2])),
+                "item" => DDItemPool.Instance.GetItem(Enum.Parse<ItemCodes>(words[2])),
+                "actor" => DDActorPool.Instance.GetActor(Enum.Parse<ActorCodes>(words[2]), CampTypes.EnemyCamp),
+                "warhead" => DDWarheadPool.Instance.GetWarhead(Enum.Parse<CostumeTypes>(words[2]), CampTypes.PlayerCamp),
+                "porter" => DDItemPorterPool.Instance.GetPorter(Enum.Parse<ItemPorterCodes>(words[2])),
+                _ => throw new ArgumentException($"no pool {words[1]}"),
             };
             thing.Place(new Vector3(At(3), At(4), 0), Quaternion.Euler(0, 0, At(5)));
             if (thing is DDWarhead warhead) warhead.Reset(true, 0, false); else thing.Reset();
@@ -138,24 +138,24 @@ namespace Host
 
         // place PART [x y]: puts a kit part that no scene of the game holds (a gacha machine, a minimap, a bomb, a floor...:
         // the prefabs under Prefabs/Kit) in the scene at world (x, y), named as a scene file names it.
-        static void PlacePart(string[] a)
+        static void PlacePart(string[] words)
         {
-            Object prefab = Resources.Load("Prefabs/Kit/" + a[1]) ?? throw new ArgumentException($"no kit part {a[1]}");
+            Object prefab = Resources.Load("Prefabs/Kit/" + words[1]) ?? throw new ArgumentException($"no kit part {words[1]}");
             var go = (GameObject)Object.Instantiate(prefab);
-            go.name = a[1];
-            go.transform.position = new Vector3(a.Length > 3 ? float.Parse(a[2]) : 0, a.Length > 3 ? float.Parse(a[3]) : 0, 0);
-            Console.WriteLine($"{a[1]} placed");
+            go.name = words[1];
+            go.transform.position = new Vector3(words.Length > 3 ? float.Parse(words[2]) : 0, words.Length > 3 ? float.Parse(words[3]) : 0, 0);
+            Console.WriteLine($"{words[1]} placed");
         }
 
         // call COMPONENT [WHICH] MEMBER [ARGS]: what a part's caller does, between two frames: the public method of that name
         // taking as many arguments (numbers, true/false, enum names, a list of enum names, a point as x,y, a part as
         // TYPE#WHICH), a property set to the argument, or without one a field's or property's value. Prints what it gives back.
-        static void CallPart(string[] a)
+        static void CallPart(string[] words)
         {
             int k = 1;
-            Component c = Part(a, ref k);
-            string name = a[k];
-            string[] args = a.Skip(k + 1).ToArray();
+            Component c = Part(words, ref k);
+            string name = words[k];
+            string[] args = words.Skip(k + 1).ToArray();
             Type t = c.GetType();
             foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == name && !m.IsGenericMethodDefinition))
             {
@@ -217,10 +217,10 @@ namespace Host
 
         // trigger A [WHICH] B [WHICH]: the physics engine's contact of their colliders: each gets OnTriggerEnter with the
         // other's collider.
-        static void Trigger(string[] a)
+        static void Trigger(string[] words)
         {
             int k = 1;
-            Component x = Part(a, ref k), y = Part(a, ref k);
+            Component x = Part(words, ref k), y = Part(words, ref k);
             Collider cx = x.GetComponentInChildren<Collider>(), cy = y.GetComponentInChildren<Collider>();
             if (cx == null || cy == null) throw new ArgumentException($"no collider on {(cx == null ? x : y).name}");
             x.gameObject.SendMessage("OnTriggerEnter", cy, SendMessageOptions.DontRequireReceiver);
@@ -229,12 +229,12 @@ namespace Host
 
         // drag COMPONENT [WHICH] DX SECONDS: a finger drags that scroll view DX canvas units across it over SECONDS: the event
         // system's begin-drag, a drag each frame as the scroll view moves its content, the end-drag.
-        static void Drag(string[] a)
+        static void Drag(string[] words)
         {
             int k = 1;
-            Component c = Part(a, ref k, a.Length > 4);
-            float dx = float.Parse(a[k]);
-            int frames = Math.Max(1, (int)Math.Round(float.Parse(a[k + 1]) / EngineHost.FrameDelta));
+            Component c = Part(words, ref k, words.Length > 4);
+            float dx = float.Parse(words[k]);
+            int frames = Math.Max(1, (int)Math.Round(float.Parse(words[k + 1]) / EngineHost.FrameDelta));
             var data = new UnityEngine.EventSystems.PointerEventData();
             RectTransform content = c.GetComponent<ScrollRect>().content;
             (c as UnityEngine.EventSystems.IBeginDragHandler)?.OnBeginDrag(data);
@@ -255,23 +255,23 @@ namespace Host
 
         // click COMPONENT [WHICH] METHOD [INT]: presses the button wired to that handler of the WHICH-th such component (or
         // the button of that name that the component wired to itself, as the scroll snap's NextButton).
-        static void Click(string[] a)
+        static void Click(string[] words)
         {
             int k = 2, which = 0;
-            if (int.TryParse(a[k], out int w)) { which = w; k++; }
-            string method = a[k];
-            int? arg = a.Length > k + 1 ? int.Parse(a[k + 1]) : (int?)null;
+            if (int.TryParse(words[k], out int w)) { which = w; k++; }
+            string method = words[k];
+            int? arg = words.Length > k + 1 ? int.Parse(words[k + 1]) : (int?)null;
             var targets = new List<Object>();
             Button found = null;
             foreach (GameObject go in EngineHost.SceneObjects)
                 if (go.GetComponent<Button>() is Button b && b != null)
-                    foreach (var (target, m, x) in EngineHost.Listeners(b.onClick).Select(Wiring.Resolve))
+                    foreach (var (target, m, listenerArg) in EngineHost.Listeners(b.onClick).Select(Wiring.Resolve))
                     {
-                        if (!Is(target, a[1]) || m != method && b.name != method || (arg != null && x != arg)) continue;
+                        if (!Is(target, words[1]) || m != method && b.name != method || (arg != null && listenerArg != arg)) continue;
                         if (!targets.Contains(target)) targets.Add(target);
                         if (targets.IndexOf(target) == which && found == null) found = b;
                     }
-            if (found == null) Console.WriteLine($"no button is wired to {a[1]}.{method}" + (which > 0 ? $" #{which}" : ""));
+            if (found == null) Console.WriteLine($"no button is wired to {words[1]}.{method}" + (which > 0 ? $" #{which}" : ""));
             else if (!found.gameObject.activeInHierarchy) Console.WriteLine($"{found.name} is not on the screen");
             else if (!found.interactable) Console.WriteLine($"{found.name} is off");
             else Handle(found.onClick.Invoke);
@@ -285,14 +285,14 @@ namespace Host
         }
 
         // type COMPONENT [WHICH] FIELD TEXT: the text goes into the input field, then its value-changed handlers run.
-        static void TypeInto(string[] a)
+        static void TypeInto(string[] words)
         {
             int k = 2, which = 0;
-            if (int.TryParse(a[k], out int w)) { which = w; k++; }
-            Component c = Find(a[1], which);
-            string field = a[k].StartsWith("m_") ? a[k] : "m_" + a[k];
-            if (!(c != null && Wiring.Get(c, field) is InputField input)) { Console.WriteLine($"no input field {field} on {a[1]}"); return; }
-            input.text = string.Join(" ", a.Skip(k + 1));
+            if (int.TryParse(words[k], out int w)) { which = w; k++; }
+            Component c = Find(words[1], which);
+            string field = words[k].StartsWith("m_") ? words[k] : "m_" + words[k];
+            if (!(c != null && Wiring.Get(c, field) is InputField input)) { Console.WriteLine($"no input field {field} on {words[1]}"); return; }
+            input.text = string.Join(" ", words.Skip(k + 1));
             if (input.GetComponent<HostCall>() is HostCall changed && changed != null) Handle(changed.Press);
         }
 

@@ -136,15 +136,15 @@ public class DDAdMobManager : DDAdManager
 
     /// <summary>
     /// Returns false while AdMob is switched off, or within m_rewardAdMinIntervalTime seconds of
-    /// the last show, even if an ad is loaded. remainSec holds seconds elapsed since the last show.
+    /// the last show, even if an ad is loaded.
     /// </summary>
     public bool IsReadyRewardVideoAd()
     {
         if (DDGameManager.Instance.m_doNotUseAdmob) return false;
 
         // 마지막 광고 보여진 후 너무 짧은 시간이 경과하지 않았는지 체크
-        float remainSec = (float)((DateTime.Now - m_lastRewardAdShownTime).TotalSeconds);
-        if (remainSec < m_rewardAdMinIntervalTime) return false;
+        float elapsedSec = (float)((DateTime.Now - m_lastRewardAdShownTime).TotalSeconds);
+        if (elapsedSec < m_rewardAdMinIntervalTime) return false;
 
         return rewardBasedVideo.IsLoaded();
     }

@@ -26,7 +26,7 @@ public class DDAutoMouseDetector : MonoBehaviour
 
 	void Start()
 	{
-		StartCoroutine(CoOneMinuteChecker());
+		StartCoroutine(CoTapCountChecker());
 	}
 
 	/// <summary>
@@ -55,7 +55,7 @@ public class DDAutoMouseDetector : MonoBehaviour
 	/// at its end. They are not sliding windows. Default limits equal 85, 80, 70 and 60 taps per
 	/// second on average.
 	/// </summary>
-	IEnumerator CoOneMinuteChecker()
+	IEnumerator CoTapCountChecker()
 	{
 		while (true)
 		{

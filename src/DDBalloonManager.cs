@@ -42,17 +42,17 @@ public class DDBalloonManager : MonoBehaviour {
 
             // Spawning only begins once the hero level reaches 599.
             if ((int)DDPlayerData.CurrentHeroLevel >= 599) {
-                SpawnBubble();
+                SpawnBalloon();
             }
         }
     }
 
-    public void SpawnBubble() {
+    public void SpawnBalloon() {
         // y and z come from the min point only; x is uniform between the min and max points.
         DDItemPool.Instance.GetItem(ItemCodes.BalloonYellow).Place(new Vector3(UnityEngine.Random.Range(m_minBalloonPointTransform.position.x, m_maxBalloonPointTransform.position.x),
                                                                                m_minBalloonPointTransform.position.y,
                                                                                m_minBalloonPointTransform.position.z)).Reset().TakeOff();
-        // The sound plays on every spawn, including direct calls to SpawnBubble.
+        // The sound plays on every spawn, including direct calls to SpawnBalloon.
         DDSoundManager.Instance.PlayFx(m_balloonSpawnFx);
     }
 }

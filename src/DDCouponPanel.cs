@@ -125,7 +125,7 @@ public class DDCouponPanel : DDPopUpPanel
 
         string inputCoupon = m_couponInputField.text.Trim();
 
-        WWWForm wWWForm = new WWWForm();
+        WWWForm form = new WWWForm();
         Hashtable dataTable = new Hashtable();
         dataTable.Add("coupon_num", inputCoupon);
         dataTable.Add("user_account", DDSocialManager.Instance.UserId.ToString());
@@ -133,8 +133,8 @@ public class DDCouponPanel : DDPopUpPanel
         // decrypted with the same key.
         dataTable.Add("stamp", "0");
 
-        wWWForm.AddField("param", DDAES256Cipher.AES_encrypt(DDMiniJSON.JsonEncode(dataTable).ToString(), "^YOUR_COUPON_AES_KEY^".Replace("^", string.Empty)));
-        WWW request = new WWW(DDGameManager.Instance.CouponCheckUrl, wWWForm);
+        form.AddField("param", DDAES256Cipher.AES_encrypt(DDMiniJSON.JsonEncode(dataTable).ToString(), "^YOUR_COUPON_AES_KEY^".Replace("^", string.Empty)));
+        WWW request = new WWW(DDGameManager.Instance.CouponCheckUrl, form);
         yield return request;
 
         if (!string.IsNullOrEmpty(request.error))
@@ -166,17 +166,17 @@ public class DDCouponPanel : DDPopUpPanel
                 }
                 else
                 {
-                    WWW request2 = new WWW(DDGameManager.Instance.CouponSaveUrl, wWWForm);
-                    yield return request2;
+                    WWW saveRequest = new WWW(DDGameManager.Instance.CouponSaveUrl, form);
+                    yield return saveRequest;
 
-                    if (!string.IsNullOrEmpty(request2.error))
+                    if (!string.IsNullOrEmpty(saveRequest.error))
                     {
                         DDDialogManager.Instance.GetDialog().Open(string.Empty, DDLocalizationManager.GetText("DialogPanel.CheckInternetConnection"),
                         DDLocalizationManager.GetText("Common.OK"), okMethod: null);
                     }
                     else
                     {
-                        resultJson = DDAES256Cipher.AES_decrypt(request2.text, "^YOUR_COUPON_AES_KEY^".Replace("^", string.Empty));
+                        resultJson = DDAES256Cipher.AES_decrypt(saveRequest.text, "^YOUR_COUPON_AES_KEY^".Replace("^", string.Empty));
 
                         json = DDMiniJSON.JsonDecode(resultJson) as Hashtable;
                         resultCode = int.Parse(json["result_code"].ToString());

@@ -31,17 +31,17 @@ public class DDItemPorterPool : DDThingPool
 		m_prefabDict.Clear();
 		// Every asset under path must be a GameObject with a DDItemPorter, otherwise the cast or
 		// GetComponent fails.
-		Object[] bombs = Resources.LoadAll(path);
-		foreach (Object bomb in bombs)
+		Object[] objects = Resources.LoadAll(path);
+		foreach (Object obj in objects)
 		{
-			ItemPorterCodes porterCode = ((GameObject)bomb).GetComponent<DDItemPorter>().PorterCode;
+			ItemPorterCodes porterCode = ((GameObject)obj).GetComponent<DDItemPorter>().PorterCode;
 			// If two prefabs share a code, the first one loaded is kept and the later ones are
 			// ignored.
 			if (m_prefabDict.ContainsKey(porterCode.ToString()))
 			{
 				continue;
 			}
-			m_prefabDict.Add(porterCode.ToString(), bomb);
+			m_prefabDict.Add(porterCode.ToString(), obj);
 		}
 	}
 	#endregion

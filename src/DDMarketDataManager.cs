@@ -10,8 +10,8 @@ public class DDMarketDataManager {
     public static Dictionary<DDMarketKey, string> m_installUrlDict = new Dictionary<DDMarketKey, string>();
 
     public static void LoadDataFile(string dataFilePath) {
-        TextAsset offeringText = (TextAsset)Resources.Load(dataFilePath);
-        LoadData(offeringText.text);
+        TextAsset dataText = (TextAsset)Resources.Load(dataFilePath);
+        LoadData(dataText.text);
     }
 
     public static void LoadData(string data) {

@@ -10,8 +10,8 @@ public class DDOtherAppsDataManager {
     public static Dictionary<string, Dictionary<DDMarketKey, string>> m_appDataDict = new Dictionary<string, Dictionary<DDMarketKey, string>>();
 
     public static void LoadDataFile(string dataFilePath) {
-        TextAsset offeringText = (TextAsset)Resources.Load(dataFilePath);
-        LoadData(offeringText.text);
+        TextAsset dataText = (TextAsset)Resources.Load(dataFilePath);
+        LoadData(dataText.text);
     }
 
     public static void LoadData(string data) {
@@ -25,18 +25,18 @@ public class DDOtherAppsDataManager {
             // Each app entry needs an "Id" plus a table for every market containing every sales
             // country, or the load throws.
             string appId = appHash["Id"].ToString();
-            Dictionary<DDMarketKey, string> addDict = new Dictionary<DDMarketKey, string>();
+            Dictionary<DDMarketKey, string> urlDict = new Dictionary<DDMarketKey, string>();
 
             for (int marketCt = 0; marketCt < System.Enum.GetNames(typeof(MarketTypes)).Length; marketCt++) {
                 for (int countryCt = 0; countryCt < System.Enum.GetNames(typeof(SalesCountryTypes)).Length; countryCt++) {
                     string installUrl = ((Hashtable)appHash[((MarketTypes)marketCt).ToString()])[((SalesCountryTypes)countryCt).ToString()].ToString();
 
                     DDMarketKey marketKey = new DDMarketKey((MarketTypes)marketCt, (SalesCountryTypes)countryCt);
-                    if (addDict.ContainsKey(marketKey) == true) {
+                    if (urlDict.ContainsKey(marketKey) == true) {
                         continue;
                     }
 
-                    addDict.Add(marketKey, installUrl);
+                    urlDict.Add(marketKey, installUrl);
                 }
             }
 
@@ -46,7 +46,7 @@ public class DDOtherAppsDataManager {
                 continue;
             }
 
-            m_appDataDict.Add(appId, addDict);
+            m_appDataDict.Add(appId, urlDict);
         }
     }
 

@@ -53,10 +53,10 @@ public class DDTextSignPool : DDThingPool
         if (textSign == null)
         {
             // Throws when no prefab was loaded for this sign type.
-            GameObject actorObject = Instantiate(m_prefabDict[signType.ToString()]) as GameObject;
-            if (actorObject != null)
+            GameObject signObject = Instantiate(m_prefabDict[signType.ToString()]) as GameObject;
+            if (signObject != null)
             {
-                textSign = actorObject.GetComponent<DDTextSign>();
+                textSign = signObject.GetComponent<DDTextSign>();
 
                 m_thingList.Add(textSign);
             }

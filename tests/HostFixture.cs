@@ -17,7 +17,7 @@ public sealed class HostFixture : IDisposable
 {
     readonly string m_dir = Directory.CreateTempSubdirectory("game-host-").FullName;
     readonly StringWriter m_screen = new StringWriter(), m_log = new StringWriter();
-    readonly TextWriter m_console = Console.Out, m_errors = Console.Error;
+    readonly TextWriter m_originalOut = Console.Out, m_originalError = Console.Error;
 
     // playerPrefs: the saved game to start from (the text of an earlier fixture's PlayerPrefs file), as a relaunch.
     public HostFixture(int minExecuteVersion = 1, string playerPrefs = null)
@@ -74,8 +74,8 @@ public sealed class HostFixture : IDisposable
 
     public void Dispose()
     {
-        Console.SetOut(m_console);
-        Console.SetError(m_errors);
+        Console.SetOut(m_originalOut);
+        Console.SetError(m_originalError);
         GameServer.Server.Stop();
         EngineHost.Reset();
         Directory.Delete(m_dir, true);
