@@ -131,7 +131,7 @@ public class DDAchievementItem : DDScrollItem
             m_rewardText.text = string.Empty;
             // Shows current value against the goal of the next unrewarded level.
             m_targetValueText.text = DDPlayerData.CurrentAchievedValue(m_achievementType).ToString() + " / " + DDAchievementDataManager.GetAchievmentInfo(m_achievementType).LevelInfoList[DDPlayerData.NextAchievementRewardLevel(m_achievementType)].GoalValue.ToString();
-            m_gauge.RefreshGauge(DDAchievementDataManager.GetAchievmentInfo(m_achievementType).LevelInfoList[DDPlayerData.NextAchievementRewardLevel(m_achievementType)].GoalValue, (double)DDPlayerData.CurrentAchievedValue(m_achievementType));
+            m_gauge.RefreshGauge(DDAchievementDataManager.GetAchievmentInfo(m_achievementType).LevelInfoList[DDPlayerData.NextAchievementRewardLevel(m_achievementType)].GoalValue, DDPlayerData.CurrentAchievedValue(m_achievementType));
         }
     }
 }

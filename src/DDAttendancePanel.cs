@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using System.Numerics;
 using System;
 
 public class DDAttendancePanel : DDPopUpPanel
@@ -48,7 +47,7 @@ public class DDAttendancePanel : DDPopUpPanel
     #region coroutine
     IEnumerator CoShow(DateTime serverTimeDate)
     {
-        int rewardIdx = DDUpgradeDataManager.GetAtteandanceRewardIdx((int)DDPlayerData.m_totalAttendanceCount);
+        int rewardIdx = DDUpgradeDataManager.GetAtteandanceRewardIdx(DDPlayerData.m_totalAttendanceCount);
         // The close button stays disabled until the reward has been granted and saved.
         m_closeButton.interactable = false;
 
@@ -83,7 +82,7 @@ public class DDAttendancePanel : DDPopUpPanel
         switch (DDUpgradeDataManager.GetAttendanceRewardInfo(rewardIdx).m_rewardType)
         {
             case CurrencyTypes.Money:
-                DDPlayerData.AddMoney((BigInteger)(DDUpgradeDataManager.GetAttendanceRewardInfo(rewardIdx).m_value));
+                DDPlayerData.AddMoney(DDUpgradeDataManager.GetAttendanceRewardInfo(rewardIdx).m_value);
                 break;
             case CurrencyTypes.Gem:
                 DDPlayerData.AddGem(DDUpgradeDataManager.GetAttendanceRewardInfo(rewardIdx).m_value);

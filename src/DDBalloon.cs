@@ -62,7 +62,7 @@ public class DDBalloon : DDItem
         DDSoundManager.Instance.PlayFx(m_successFx);
 
         ((DDItem)DDItemPool.Instance.GetItem(ItemCodes.Money)
-            .Place(m_transform.position)).Reset(DDPlayerData.TotalEarningPerSecWithoutBooster * (System.Numerics.BigInteger)DDGameManager.Instance.BalloonMoneyValueTime)
+            .Place(m_transform.position)).Reset(DDPlayerData.TotalEarningPerSecWithoutBooster * DDGameManager.Instance.BalloonMoneyValueTime)
             .TakeOff();
 
         Deactivate();

@@ -41,7 +41,7 @@ public class DDBalloonManager : MonoBehaviour {
             yield return new WaitForSeconds(m_balloonSpawnIntervalTime);
 
             // Spawning only begins once the hero level reaches 599.
-            if ((int)DDPlayerData.CurrentHeroLevel >= 599) {
+            if (DDPlayerData.CurrentHeroLevel >= 599) {
                 SpawnBalloon();
             }
         }

@@ -101,7 +101,7 @@ public class DDCouponPanel : DDPopUpPanel
 
         if (!string.IsNullOrEmpty(DDPlayerData.UsedCouponPackList))
         {
-            string[] buf = ((string)DDPlayerData.UsedCouponPackList).Split(';');
+            string[] buf = DDPlayerData.UsedCouponPackList.Split(';');
             for (int i = 0; i < buf.Length; i++)
             {
                 if (string.IsNullOrEmpty(buf[i]) == false)

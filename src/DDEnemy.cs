@@ -83,7 +83,7 @@ public class DDEnemy : DDActor
 		base.Die();
 
 		// 사망 이펙트 재생하기.
-		DDEffectPool.Instance.GetEffect(EffectCodes.BombExplosion).Place(m_transform.position, default(Quaternion)).Reset().TakeOff();
+		DDEffectPool.Instance.GetEffect(EffectCodes.BombExplosion).Place(m_transform.position).Reset().TakeOff();
 
 		Deactivate();
 	}
@@ -102,13 +102,13 @@ public class DDEnemy : DDActor
 		}
 
 		// 이펙트 떨어뜨리기.
-		DDEffectPool.Instance.GetEffect(EffectCodes.HitDust).Place(m_itemDeployPointTransform.position, default(Quaternion)).Reset().TakeOff();
+		DDEffectPool.Instance.GetEffect(EffectCodes.HitDust).Place(m_itemDeployPointTransform.position).Reset().TakeOff();
 
 		// 데미지 텍스트 사인 띄우기.
 		DDTextSign textSign = DDTextSignPool.Instance.GetTextSign(TextSignTypes.EarningText);
 		// The damage text lands at a random point inside the box between the min and max points on
 		// each axis.
-		textSign.Place(new Vector3(Random.Range(m_minDamageTextPointTransform.position.x, m_maxDamageTextPointTransform.position.x), Random.Range(m_minDamageTextPointTransform.position.y, m_maxDamageTextPointTransform.position.y), Random.Range(m_minDamageTextPointTransform.position.z, m_maxDamageTextPointTransform.position.z)), default(Quaternion));
+		textSign.Place(new Vector3(Random.Range(m_minDamageTextPointTransform.position.x, m_maxDamageTextPointTransform.position.x), Random.Range(m_minDamageTextPointTransform.position.y, m_maxDamageTextPointTransform.position.y), Random.Range(m_minDamageTextPointTransform.position.z, m_maxDamageTextPointTransform.position.z)));
 		textSign.Reset();
 		textSign.TakeOff(damage.ToString());
 

@@ -144,7 +144,7 @@ public class DDGachaMachineHooker : MonoBehaviour
 				m_hookedGachaItem = null;
 				// Moves along local x at m_hookShotSpeed per second, so with 100 and a 0.02 s
 				// frame it advances 2 units.
-				m_hookTransform.transform.localPosition = new Vector3(m_hookTransform.transform.localPosition.x + m_hookShotSpeed * Time.deltaTime, m_hookTransform.transform.localPosition.y, m_hookTransform.transform.localPosition.z);
+				m_hookTransform.localPosition = new Vector3(m_hookTransform.localPosition.x + m_hookShotSpeed * Time.deltaTime, m_hookTransform.localPosition.y, m_hookTransform.localPosition.z);
 			}
 			else
 			{
@@ -169,7 +169,7 @@ public class DDGachaMachineHooker : MonoBehaviour
 				m_hookTransform.localPosition = Vector3.zero;
 				break;
 			}
-			m_hookTransform.localPosition = new Vector3(m_hookTransform.transform.localPosition.x - m_hookReturnSpeed * Time.deltaTime, m_hookTransform.transform.localPosition.y, m_hookTransform.transform.localPosition.z);
+			m_hookTransform.localPosition = new Vector3(m_hookTransform.localPosition.x - m_hookReturnSpeed * Time.deltaTime, m_hookTransform.localPosition.y, m_hookTransform.localPosition.z);
 			yield return null;
 		}
 		// After the return the swing loop restarts, keeping the direction it had when the hook was

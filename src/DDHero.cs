@@ -153,7 +153,7 @@ public class DDHero : DDActor
 		m_bodySprite.Play("Hero" + DDPlayerData.CurrentCostume + "Play");
 
 		// 타이핑 이펙트 배치하기.
-		DDEffectPool.Instance.GetEffect(m_typingEffect.EffectCode).Place(m_typingEffectPointTransform.position, default(Quaternion)).Reset().TakeOff();
+		DDEffectPool.Instance.GetEffect(m_typingEffect.EffectCode).Place(m_typingEffectPointTransform.position).Reset().TakeOff();
 	}
 
 	/// <summary>

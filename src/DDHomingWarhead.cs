@@ -17,7 +17,7 @@ public class DDHomingWarhead : DDWarhead
         base.Awake();
         // A warhead that has a child DDRotate gets a random starting spin angle each time it is
         // reset.
-        m_isRotationWarhead = GetComponentInChildren<DDRotate>() != null ? true : false;
+        m_isRotationWarhead = GetComponentInChildren<DDRotate>() != null;
     }
 
     public override DDThing Reset()

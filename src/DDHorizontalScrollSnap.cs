@@ -160,7 +160,7 @@ public class DDHorizontalScrollSnap : MonoBehaviour, IBeginDragHandler, IEndDrag
         {
             for (int i = 0; i < Pagination.transform.childCount; i++)
             {
-                Pagination.transform.GetChild(i).GetComponent<Toggle>().isOn = (currentScreen == i) ? true : false;
+                Pagination.transform.GetChild(i).GetComponent<Toggle>().isOn = currentScreen == i;
             }
         }
 

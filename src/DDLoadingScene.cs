@@ -16,7 +16,7 @@ public class DDLoadingScene : DDScene
 		Screen.SetResolution (720, 1280, true);
 
         // 로컬라이징 적용
-        int count = Convert.ToInt32 (Enum.GetNames (typeof(LanguageTypes)).Length);
+        int count = Enum.GetNames (typeof(LanguageTypes)).Length;
         // This assumes LanguageTypes values run from 0 to count-1.
         for (int i = 0; i < count; i++)
         {

@@ -53,7 +53,7 @@ public class DDLootBox : DDItem
         if (spawnValue < baseValue)
             ((DDItem)DDItemPool.Instance.GetItem(ItemCodes.Gem).Place(m_transform.position)).Reset(1).TakeOff();
         else
-            ((DDItem)DDItemPool.Instance.GetItem(ItemCodes.Money).Place(m_transform.position)).Reset(DDPlayerData.TotalEarningPerSecWithoutBooster * (System.Numerics.BigInteger)DDGameManager.Instance.ItemMoneyValueRate)
+            ((DDItem)DDItemPool.Instance.GetItem(ItemCodes.Money).Place(m_transform.position)).Reset(DDPlayerData.TotalEarningPerSecWithoutBooster * DDGameManager.Instance.ItemMoneyValueRate)
                 .TakeOff();
     }
 }

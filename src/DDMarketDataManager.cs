@@ -59,28 +59,22 @@ public class DDMarketDataManager {
     /// Returns empty when the pair was never loaded.
     /// </summary>
     public static string GetRatingUrl(MarketTypes marketType, SalesCountryTypes countryType) {
-        string ratingUrlAddress = string.Empty;
         DDMarketKey marketKey = new DDMarketKey(marketType, countryType);
 
         if (m_ratingUrlDict.ContainsKey(marketKey) == false) {
             return string.Empty;
         }
 
-        ratingUrlAddress = m_ratingUrlDict[marketKey];
-
-        return ratingUrlAddress;
+        return m_ratingUrlDict[marketKey];
     }
 
     public static string GetInstallUrl(MarketTypes marketType, SalesCountryTypes countryType) {
-        string installUrlAddress = string.Empty;
         DDMarketKey marketKey = new DDMarketKey(marketType, countryType);
 
         if (m_installUrlDict.ContainsKey(marketKey) == false) {
             return string.Empty;
         }
 
-        installUrlAddress = m_installUrlDict[marketKey];
-
-        return installUrlAddress;
+        return m_installUrlDict[marketKey];
     }
 }

@@ -72,7 +72,7 @@ public class DDMediaScrollItem : DDScrollItem {
             m_titleText.enabled = false;
             // The lock text names the tier one below this one, which is the purchase still needed.
             m_descText.text = string.Format(DDLocalizationManager.GetText("Common.PrevItemNeeded"),
-                                DDLocalizationManager.GetText("Media." + ((MediaTypes)((int)m_mediaType - 1)).ToString() + ".Name"));
+                                DDLocalizationManager.GetText("Media." + (m_mediaType - 1).ToString() + ".Name"));
             m_lockIcon.enabled = true;
             m_icon.enabled = false;            
             m_buyButton.gameObject.SetActive(false);

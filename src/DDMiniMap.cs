@@ -40,8 +40,8 @@ public class DDMiniMap : MonoBehaviour {
     void Awake() {
         Instance = this;
 
-        m_miniMapLimitMinPoint = m_miniMapLimitMinPointTransform.transform.localPosition;
-        m_miniMapLimitMaxPoint = m_miniMapLimitMaxPointTransform.transform.localPosition;
+        m_miniMapLimitMinPoint = m_miniMapLimitMinPointTransform.localPosition;
+        m_miniMapLimitMaxPoint = m_miniMapLimitMaxPointTransform.localPosition;
 
         // 미니맵은 스테이지 전체를 그대로 옮겼다고 가정 ( 회전 X )
         m_miniMapWidth = m_miniMapLimitMaxPoint.x - m_miniMapLimitMinPoint.x;

@@ -106,7 +106,7 @@ public class DDMyCollectionScrollItem : DDScrollItem {
         } else {
             m_lockedText.text = string.Empty;
             m_lockedText.text = string.Format(DDLocalizationManager.GetText("Common.PrevItemNeeded"),
-                                DDLocalizationManager.GetText("CyberCafe." + ((CyberCafeTypes)((int)m_cafeType-1)).ToString() + ".Name"));
+                                DDLocalizationManager.GetText("CyberCafe." + (m_cafeType - 1).ToString() + ".Name"));
             m_titleText.enabled = false;
             m_orgPriceText.enabled = false;
             m_earningText.enabled = false;

@@ -54,8 +54,6 @@ public class DDOtherAppsDataManager {
     /// Returns empty for an unknown app or pair.
     /// </summary>
     public static string GetInstallUrl(string appId, MarketTypes marketType, SalesCountryTypes countryType) {
-        string installUrlAddress = string.Empty;
-
         if (m_appDataDict.ContainsKey(appId) == false) {
             return string.Empty;
         }
@@ -67,8 +65,6 @@ public class DDOtherAppsDataManager {
             return string.Empty;
         }
 
-        installUrlAddress = appDataDict[marketKey];
-
-        return installUrlAddress;
+        return appDataDict[marketKey];
     }
 }

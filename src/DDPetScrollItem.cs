@@ -74,7 +74,7 @@ public class DDPetScrollItem : DDScrollItem {
         } else {
             m_lockedText.text = string.Empty;
             m_lockedText.text = string.Format(DDLocalizationManager.GetText("Common.PrevItemNeeded"),
-                                DDLocalizationManager.GetText("Pet." + ((PetTypes)((int)m_petType - 1)).ToString() + ".Name"));
+                                DDLocalizationManager.GetText("Pet." + (m_petType - 1).ToString() + ".Name"));
             m_titleText.enabled = false;
             m_descText.enabled = false;
             m_commentText.enabled = false;

@@ -31,7 +31,7 @@ public class DDPopUpPanel : DDPanel
 
 		if(m_popUpOpen != null)
 		{
-			StartCoroutine (m_popUpOpen.CoShow (m_bodyBase.gameObject));
+			StartCoroutine (m_popUpOpen.CoShow (m_bodyBase));
 		}
 		else
 		{
@@ -47,7 +47,7 @@ public class DDPopUpPanel : DDPanel
 
 		if(m_popUpClose != null)
 		{
-			StartCoroutine (m_popUpClose.CoShow (m_bodyBase.gameObject));
+			StartCoroutine (m_popUpClose.CoShow (m_bodyBase));
 
 			if(m_doDestroyWhenClose)
 			{

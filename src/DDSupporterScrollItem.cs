@@ -140,7 +140,7 @@ public class DDSupporterScrollItem : DDScrollItem
 			m_nextEarningText.text = "=> " + string.Format(DDLocalizationManager.GetText("Common.EarningMoneyPerSec"), DDUtil.GetKoreanAmountString(DDPlayerData.SupporterNextLevelEarningPerSecList[(int)m_supporterType]));
 		}
 		// If previous supporter reached unlock level
-		else if ((int)DDPlayerData.GetSupporterLevel(m_supporterType - 1) + 1 >= DDGameManager.Instance.NextSupporterUnlockLevel)
+		else if (DDPlayerData.GetSupporterLevel(m_supporterType - 1) + 1 >= DDGameManager.Instance.NextSupporterUnlockLevel)
 		{
 			// Hide lock icon
 			m_lockIcon.enabled = false;

@@ -353,14 +353,11 @@ public class DDUpgradeDataManager
 
     public static BigInteger GetHeroLevelUpPrice(int level)
     {
-        BigInteger result = 0;
-
         // The test override overwrites the loaded base price permanently, not just for this call.
         if (DDGameManager.Instance.m_useInitialValueForTest)
             m_heroInfo.BasePrice = (int)DDGameManager.Instance.m_initialHeroBasePriceForTest;
 
-        result = HeroRecursiveSumLevelUpPrice(level, m_heroInfo.BasePrice);
-        return result;
+        return HeroRecursiveSumLevelUpPrice(level, m_heroInfo.BasePrice);
     }
 
     private static BigInteger HeroRecursiveSumLevelUpPrice(int level, BigInteger value)

@@ -263,7 +263,7 @@ public class SettingsTests : IDisposable
         Assert.Equal(1f, Time.timeScale);
         Assert.Contains("== MainScene ==", host.Run("wait 2"));
         Assert.Equal(money, DDPlayerData.TotalMoney);
-        Assert.Equal("Faker", (string)DDPlayerData.Nickname);
+        Assert.Equal("Faker", DDPlayerData.Nickname);
         Assert.False(DDNicknameInputPanel.Instance.isActiveAndEnabled);
 
         host.Run("click DDPausePanel Open");

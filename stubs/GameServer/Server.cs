@@ -207,8 +207,8 @@ namespace GameServer {
             Hashtable coupon = null;
             ArrayList coupons = s_settings["coupons"] as ArrayList ?? new ArrayList();
             foreach (object entry in coupons) {
-                if (entry is Hashtable && Text(((Hashtable)entry)["code"]) == code) {
-                    coupon = (Hashtable)entry;
+                if (entry is Hashtable each && Text(each["code"]) == code) {
+                    coupon = each;
                 }
             }
             if (coupon == null) {
