@@ -378,7 +378,7 @@ namespace Host
             Console.WriteLine($"hero \"{DDPlayerData.Nickname}\" level {DDPlayerData.CurrentHeroLevel} grade {DDPlayerData.HeroGrade}, gear {DDPlayerData.CurrentGearLevel}, "
                 + $"costume {DDPlayerData.CurrentCostume} (up to {DDPlayerData.CurrentCostumeLevel}), pet {DDPlayerData.CurrentPetLevel}, "
                 + $"media {DDPlayerData.CurrentMediaLevel}, cyber cafe {DDPlayerData.CurrentCyberCafeLevel}");
-            Console.WriteLine("supporter levels " + string.Join(" ", Enumerable.Range(0, 7).Select(i => DDPlayerData.GetSupporterLevel((SupporterTypes)i)))
+            Console.WriteLine("supporter levels " + string.Join(" ", Enumerable.Range(0, (int)SupporterTypes.Count).Select(i => DDPlayerData.GetSupporterLevel((SupporterTypes)i)))
                 + ", companies " + DDPlayerData.CompanyBoughtList.Count(x => x));
             AudioSource music = (AudioSource)Wiring.Get(DDSoundManager.Instance, "m_bgmAudioSource"), fx = (AudioSource)Wiring.Get(DDSoundManager.Instance, "m_fxAudioSource");
             Console.WriteLine($"music {(music.isPlaying ? "playing" : "paused")} volume {music.volume}, effects volume {fx.volume}, time scale {Time.timeScale}");

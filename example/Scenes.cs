@@ -295,7 +295,7 @@ namespace Host
             });
             Manager<DDHero>(Child(stage, "Hero"), h => Set(Set(h, "m_tapBoostEffect", Make(typeof(tk2dSpriteAnimator), h.transform, "tapBoostEffect").gameObject),
                 "m_typingEffect", s_effects[EffectCodes.TypingSparkle]));
-            var supporters = new DDSupporter[7];
+            var supporters = new DDSupporter[(int)SupporterTypes.Count];
             for (int i = 0; i < supporters.Length; i++)
             {
                 supporters[i] = Manager<DDSupporter>(Child(stage, "Supporter" + i));

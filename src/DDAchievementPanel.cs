@@ -17,8 +17,8 @@ public class DDAchievementPanel : DDPopUpPanel
 
         Instance = this;
 
-        // One row per index 0 to 8, each cast to an AchievementTypes value by the row.
-        for (int i = 0; i < 9; ++i)
+        // One row per AchievementTypes value, each cast from its index by the row.
+        for (int i = 0; i < (int)AchievementTypes.Count; ++i)
         {
             GameObject go = (GameObject)Instantiate(m_scrollItemPrefab);
             go.transform.SetParent(m_contentTransform);

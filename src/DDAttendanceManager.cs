@@ -52,7 +52,7 @@ public class DDAttendanceManager : MonoBehaviour {
 
                         // Only result code 0 changes the button; any other code leaves it
                         // unchanged.
-                        if (resultCode == 0) {
+                        if (resultCode == (int)ServerCodeTypes.SUCESS) {
                             DateTime lastAttendanceDate = DDPlayerData.GetLastAttendanceDate();
                             this.m_lastServerTime = DateTime.ParseExact(hash["now_date"].ToString(), "yyyy-MM-dd HH:mm:ss", null);
 

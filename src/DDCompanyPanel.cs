@@ -31,8 +31,8 @@ public class DDCompanyPanel : DDPopUpPanel
 
     protected new void Start()
     {
-        // Items are created for ids 10 to 29, which SetInfo receives directly.
-        for (int i = 10; i < 30; ++i)
+        // Items are created for ids 10 to the last company, which SetInfo receives directly.
+        for (int i = 10; i < (int)CompanyTypes.Count; ++i)
         {
             GameObject go = (GameObject)Instantiate(m_scrollItemPrefab);
             go.transform.SetParent(m_contentTransform);

@@ -24,9 +24,8 @@ public class DDCostumePanel : DDPopUpPanel
 
     void Start()
     {
-        // One row per costume index 0 to 20; this count has to match the costume enum and the
-        // costume icon list.
-        for (int i = 0; i < 21; ++i)
+        // One row per costume type; the costume icon list has to hold as many.
+        for (int i = 0; i < (int)CostumeTypes.Count; ++i)
         {
             GameObject scrollItem = Instantiate(m_scrollItemPrefab) as GameObject;
             scrollItem.transform.SetParent(m_contentTransform);

@@ -67,7 +67,7 @@ public class DDCostumeScrollItem : DDScrollItem
                 m_equipButtonText.text = DDLocalizationManager.GetText("CostumePanel.Equip");
             }
         }
-        else if (m_costumeType == 0 || (int)DDPlayerData.CurrentCostumeLevel == ((int)m_costumeType - 1))
+        else if (m_costumeType == CostumeTypes.Default || (int)DDPlayerData.CurrentCostumeLevel == ((int)m_costumeType - 1))
         {
             m_titleText.enabled = true;
             m_commentText.text = DDLocalizationManager.GetText("Costume." + m_costumeType.ToString() + ".Comment");
@@ -102,7 +102,7 @@ public class DDCostumeScrollItem : DDScrollItem
             m_availableFrameImage.enabled = false;
             m_gotFrameImage.enabled = true;
         }
-        else if (m_costumeType == 0 || (int)DDPlayerData.CurrentCostumeLevel == ((int)m_costumeType - 1))
+        else if (m_costumeType == CostumeTypes.Default || (int)DDPlayerData.CurrentCostumeLevel == ((int)m_costumeType - 1))
         {
             if (DDPlayerData.TotalMoney >= m_info.BasePrice)
             {

@@ -151,7 +151,7 @@ public class DDCouponPanel : DDPopUpPanel
             // dialog.
             int resultCode = int.Parse(json["result_code"].ToString());
 
-            if (resultCode == 0)
+            if (resultCode == (int)ServerCodeTypes.SUCESS)
             {
                 CurrencyTypes rewardType = (CurrencyTypes)(int.Parse(json["reward_type"].ToString()));
                 int rewardValue = int.Parse(json["reward_value"].ToString());
@@ -183,7 +183,7 @@ public class DDCouponPanel : DDPopUpPanel
 
                         // The reward is granted only after the save request also succeeds, so it
                         // is never granted before the use is recorded.
-                        if (resultCode == 0)
+                        if (resultCode == (int)ServerCodeTypes.SUCESS)
                         {
                             switch (rewardType)
                             {

@@ -30,8 +30,8 @@ public class DDCyberCafePanel : DDPopUpPanel
 
     void Start()
     {
-        // Six rows, one per cafe index; the row count must match the cafe data.
-        for (int i = 0; i < 6; ++i)
+        // One row per cafe type; the row count must match the cafe data.
+        for (int i = 0; i < (int)CyberCafeTypes.Count; ++i)
         {
             GameObject scrollItem = Instantiate(m_scrollItemPrefab) as GameObject;
             scrollItem.transform.SetParent(m_contentTransform);

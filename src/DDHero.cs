@@ -100,7 +100,7 @@ public class DDHero : DDActor
 		}
 
 		// 부스터가 작동 중이라면...
-		if (DDMainScene.Instance.RemainBoosterTimeList[1] > 0)
+		if (DDMainScene.Instance.RemainBoosterTimeList[(int)BoosterTypes.TapEarningBooster] > 0)
 		{
 			// 탭 부스트 이펙트가 꺼져 있다면...
 			if (m_tapBoostEffect.activeSelf == false)

@@ -408,7 +408,7 @@ public class DDMainScene : DDScene
             ShowOkDialog("DialogPanel.CheckInternetConnection");
             result(null);
         }
-        else if (int.Parse(answer["result_code"].ToString()) != 0)
+        else if (int.Parse(answer["result_code"].ToString()) != (int)ServerCodeTypes.SUCESS)
         {
             DDNetworkManager.ShowServerErrorCode((ServerCodeTypes)int.Parse(answer["result_code"].ToString()));
             result(null);

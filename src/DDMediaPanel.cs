@@ -24,8 +24,8 @@ public class DDMediaPanel : DDPopUpPanel
 
     protected void Start()
     {
-        // Creates ten items, each given its index as info.
-        for (int i = 0; i < 10; i++)
+        // Creates one item per media type, each given its index as info.
+        for (int i = 0; i < (int)MediaTypes.Count; i++)
         {
             GameObject mediaScrollObj = Instantiate(m_scrollItemPrefab) as GameObject;
             // Resets scale and position after parenting so items keep layout-friendly values under

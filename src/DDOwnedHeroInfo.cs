@@ -7,7 +7,7 @@ public class DDOwnedHeroInfo
 	/// Fixed at five ability slots. The array itself is returned, so callers change levels in
 	/// place.
 	/// </summary>
-	ObscuredInt[] m_abilityLevelList = new ObscuredInt[5];
+	ObscuredInt[] m_abilityLevelList = new ObscuredInt[(int)HeroAbilityTypes.Count];
 
 
 	public ActorCodes ActorCode

@@ -133,7 +133,7 @@ public class DDPausePanel : DDPopUpPanel
 		{
 			// Turning sound on always sets level 5, not whatever level was set before it was
 			// turned off.
-			DDSoundManager.Instance.BGMVolumeLevel = 5;
+			DDSoundManager.Instance.BGMVolumeLevel = DDSoundManager.MaxVolumeLevel;
 		}
 		else
 		{
@@ -147,7 +147,7 @@ public class DDPausePanel : DDPopUpPanel
 	{
 		if(m_fxToggleButton.isOn)
 		{
-			DDSoundManager.Instance.FXVolumeLevel = 5;
+			DDSoundManager.Instance.FXVolumeLevel = DDSoundManager.MaxVolumeLevel;
 		}
 		else
 		{

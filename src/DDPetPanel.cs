@@ -23,8 +23,8 @@ public class DDPetPanel : DDPopUpPanel
 	}
 	protected void Start()
 	{
-		// Builds 48 rows once. Each row gets its loop index, so row order follows index 0 to 47.
-		for(int i=0; i<48; i++)
+		// Builds one row per pet once. Each row gets its loop index, so row order follows the index.
+		for(int i=0; i<(int)PetTypes.Count; i++)
 		{
 			GameObject newScrollItemObject = (GameObject)Instantiate (m_scrollItemPrefab);
 			newScrollItemObject.transform.SetParent (m_contentTransform);

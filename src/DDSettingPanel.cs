@@ -127,7 +127,7 @@ public class DDSettingPanel : DDPopUpPanel
         {
             // Turning music back on always sets level 5, not the level it had before. Any level
             // above 0 counts as on in RefreshAll.
-            DDSoundManager.Instance.BGMVolumeLevel = 5;
+            DDSoundManager.Instance.BGMVolumeLevel = DDSoundManager.MaxVolumeLevel;
         }
         DDSoundManager.Instance.SaveVolumeLevels();
         RefreshAll();
@@ -142,7 +142,7 @@ public class DDSettingPanel : DDPopUpPanel
         else
         {
             // Effects follow the same rule: 0 is off and turning on always sets 5.
-            DDSoundManager.Instance.FXVolumeLevel = 5;
+            DDSoundManager.Instance.FXVolumeLevel = DDSoundManager.MaxVolumeLevel;
         }
         DDSoundManager.Instance.SaveVolumeLevels();
         RefreshAll();

@@ -32,9 +32,9 @@ public class DDSupporterPanel : DDPopUpPanel
 	// Before first frame
 	protected void Start()
 	{
-		// Builds one row per supporter index 0 to 6; each index is cast to a supporter type by the
+		// Builds one row per supporter type; each index is cast to a supporter type by the
 		// row.
-		for (int i = 0; i < 7; i++)
+		for (int i = 0; i < (int)SupporterTypes.Count; i++)
 		{
 			GameObject itemObject = Instantiate(m_scrollItemPrefab);
 			itemObject.transform.SetParent(m_contentTransform);

@@ -81,7 +81,7 @@ public class DDTitlePanel : DDPopUpPanel
 		// Turning on always sets level 5, not the level in use before turning off.
 		if (m_bgmToggleButton.isOn)
 		{
-			DDSoundManager.Instance.BGMVolumeLevel = 5;
+			DDSoundManager.Instance.BGMVolumeLevel = DDSoundManager.MaxVolumeLevel;
 		}
 		else
 		{
@@ -97,7 +97,7 @@ public class DDTitlePanel : DDPopUpPanel
 	{
 		if (m_fxToggleButton.isOn)
 		{
-			DDSoundManager.Instance.FXVolumeLevel = 5;
+			DDSoundManager.Instance.FXVolumeLevel = DDSoundManager.MaxVolumeLevel;
 		}
 		else
 		{

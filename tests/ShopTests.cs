@@ -203,7 +203,7 @@ public class ShopTests
             host.Run("key Escape");
         }
         Assert.Equal(49, DDPlayerData.TotalMoney);
-        Assert.Equal("-1 -1 -1 -1 -1 -1 -1 Default None None None 0", string.Join(" ", Enumerable.Range(0, 7).Select(i => DDPlayerData.GetSupporterLevel((SupporterTypes)i)))
+        Assert.Equal("-1 -1 -1 -1 -1 -1 -1 Default None None None 0", string.Join(" ", Enumerable.Range(0, (int)SupporterTypes.Count).Select(i => DDPlayerData.GetSupporterLevel((SupporterTypes)i)))
             + $" {DDPlayerData.CurrentCostumeLevel} {DDPlayerData.CurrentMediaLevel} {DDPlayerData.CurrentPetLevel} {DDPlayerData.CurrentCyberCafeLevel} {DDPlayerData.CompanyBoughtList.Count(b => b)}");
 
         DDPlayerData.AddMoney(951);   // 1000 won: the tracksuit's price exactly

@@ -15,18 +15,17 @@ namespace GameServer {
         private const string AesKey = DDGameManager.AesKey;
         private const string CouponAesKey = "YOUR_COUPON_AES_KEY";
 
-        // The game's ServerCodeTypes values.
-        private const int Success = 0;
-        private const int AccountEmpty = 11;
-        private const int AccountNotExist = 12;
-        private const int ErrorDataEmpty = 21;
-        private const int ErrorMainLoad = 22;
-        private const int ErrorMainSave = 23;
-        private const int ErrorCouponEmpty = 31;
-        private const int ErrorCouponLoad = 32;
-        private const int ErrorCouponUsed = 34;
-        private const int ErrorCouponExpire = 35;
-        private const int ErrorCouponNotExist = 36;
+        private const int Success = (int)ServerCodeTypes.SUCESS;
+        private const int AccountEmpty = (int)ServerCodeTypes.ACCOUNT_EMPTY;
+        private const int AccountNotExist = (int)ServerCodeTypes.ACCOUNT_NOTEXIST;
+        private const int ErrorDataEmpty = (int)ServerCodeTypes.ERROR_DATA_EMPTY;
+        private const int ErrorMainLoad = (int)ServerCodeTypes.ERROR_MAIN_LOAD;
+        private const int ErrorMainSave = (int)ServerCodeTypes.ERROR_MAIN_SAVE;
+        private const int ErrorCouponEmpty = (int)ServerCodeTypes.ERROR_COUPON_EMPTY;
+        private const int ErrorCouponLoad = (int)ServerCodeTypes.ERROR_COUPON_LOAD;
+        private const int ErrorCouponUsed = (int)ServerCodeTypes.ERROR_COUPON_USED;
+        private const int ErrorCouponExpire = (int)ServerCodeTypes.ERROR_COUPON_EXPIRE;
+        private const int ErrorCouponNotExist = (int)ServerCodeTypes.ERROR_COUPON_NOTEXIST;
 
         private static readonly object s_lock = new object();
         private static HttpListener s_listener;
