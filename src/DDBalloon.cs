@@ -9,10 +9,6 @@ public class DDBalloon : DDItem
 
     [SerializeField] private float m_waitTime = 10.0f;
     
-    public DDBalloon()
-    {
-    }
-
     public override DDThing TakeOff()
     {
         base.TakeOff();

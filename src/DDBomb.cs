@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class DDBomb : DDWarhead
 {
-    public DDBomb()
-    {
-    }
-
     /// <summary>
     /// Explodes only on contact with a collider named "Floor".
     /// </summary>

@@ -85,7 +85,6 @@ public class DDCompanyScrollItem : DDScrollItem
         else
         {
             m_lockedText.text = string.Empty;
-            m_lockedText.text = string.Empty;
             m_titleText.enabled = true;
             m_orgPriceText.enabled = false;
             m_currentPriceText.enabled = false;

@@ -8,9 +8,5 @@ public class DDEffect : DDThing
 {
     [SerializeField] protected EffectCodes m_effectCode;
 
-    public DDEffect()
-    {
-    }
-
     public EffectCodes EffectCode => m_effectCode;
 }

@@ -31,10 +31,6 @@ public abstract class DDEntity : DDThing
     protected float m_remainInvincibleTime;
     protected Color m_orgColor;
 
-    protected DDEntity()
-    {
-    }
-
     public float MaxHp => m_maxHp;
     public float RemainHp => m_remainHp;
     public Collider2D BodyCollider => m_bodyCollider;

@@ -6,10 +6,6 @@ public class DDFadeItem : DDItem
     [SerializeField] private float m_moveSpeed = 10f;
     [SerializeField] private float m_fadeOutTime = 1.5f;
 
-    public DDFadeItem()
-    {
-    }
-
     public override DDThing TakeOff()
     {
         base.TakeOff();

@@ -10,10 +10,6 @@ public class DDGachaItem : MonoBehaviour
     [SerializeField] private Image[] m_itemImageList;
     [SerializeField] private Text m_nameText;
 
-    public DDGachaItem()
-    {
-    }
-
     public void SetInfo(GachaItemTypes itemType, string name, GoodsTypes goodsType = GoodsTypes.Goods00)
     {
         for (int loop = 0; loop < m_itemImageList.Length; loop++)

@@ -8,10 +8,6 @@ public class DDHomingWarhead : DDWarhead
     private Transform m_targetEnemyTransform;
     private bool m_isRotationWarhead;
 
-    public DDHomingWarhead()
-    {
-    }
-
     protected new void Awake()
     {
         base.Awake();

@@ -11,10 +11,6 @@ public class DDItem : DDEntity
     protected Rigidbody2D m_rigidbody;
     protected System.Numerics.BigInteger m_value;
 
-    public DDItem()
-    {
-    }
-
     public ItemCodes ItemCode => m_itemCode;
 
     protected new void Awake()

@@ -6,10 +6,6 @@ public class DDItemMoney : DDFadeItem
     [SerializeField] private TextMesh m_textMesh;
     private string m_moneyUnit;
 
-    public DDItemMoney()
-    {
-    }
-
     protected new void Awake()
     {
         base.Awake();

@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class DDLandMine : MonoBehaviour
 {
-    public DDLandMine()
-    {
-    }
     private void Start()
     {
     }

@@ -10,10 +10,6 @@ public class DDLootBox : DDItem
     
     [SerializeField] private float m_maxWaitTime = 5.0f;
 
-    public DDLootBox()
-    {
-    }
-
     public override DDThing TakeOff()
     {
         base.TakeOff();

@@ -94,7 +94,6 @@ public class DDMyCollectionScrollItem : DDScrollItem {
             m_receiveEarningButton.gameObject.SetActive(true);
         } else if (m_cafeType == CyberCafeTypes.None || DDPlayerData.CurrentCyberCafeLevel == m_cafeType - 1) {
             m_lockedText.text = string.Empty;
-            m_lockedText.text = string.Empty;
             m_titleText.enabled = true;
             m_orgPriceText.enabled = false;
             m_earningText.enabled = false;

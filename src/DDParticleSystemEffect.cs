@@ -7,10 +7,6 @@ public class DDParticleSystemEffect : DDEffect
     public ParticleSystem m_particleSystem;
     public float m_maxWaitTime = 4.0f;
 
-    public DDParticleSystemEffect()
-    {
-    }
-
     public override DDThing TakeOff()
     {
         base.TakeOff();

@@ -63,7 +63,6 @@ public class DDPetScrollItem : DDScrollItem {
             m_buyButton.gameObject.SetActive(true);
         } else if (m_petType == PetTypes.None || DDPlayerData.CurrentPetLevel == m_petType - 1) {
             m_lockedText.text = string.Empty;
-            m_lockedText.text = string.Empty;
             m_titleText.enabled = true;
             m_descText.enabled = true;
             m_commentText.enabled = true;

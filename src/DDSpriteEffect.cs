@@ -6,10 +6,6 @@ public class DDSpriteEffect : DDEffect
     public tk2dSpriteAnimator m_bodySprite;
     public string m_animationName;
 
-    public DDSpriteEffect()
-    {
-    }
-
     public override DDThing TakeOff()
     {
         base.TakeOff();

@@ -18,10 +18,6 @@ public class DDTextSign : DDThing
     [SerializeField] protected float m_scaleToRate = 1.0f;
     [SerializeField] protected iTween.EaseType m_scaleEaseType = iTween.EaseType.linear;
 
-    public DDTextSign()
-    {
-    }
-
     public TextSignTypes TextSignType => m_textSignType;
 
     protected new void Awake()

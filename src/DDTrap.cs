@@ -6,10 +6,6 @@ public class DDTrap : DDEntity
     [SerializeField] protected TrapCodes m_trapCode;
     [SerializeField] protected bool m_isOneShot = true;
 
-    public DDTrap()
-    {
-    }
-
     public TrapCodes TrapCode => m_trapCode;
 
     public override DDThing TakeOff()

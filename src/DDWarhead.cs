@@ -15,10 +15,6 @@ public class DDWarhead : DDEntity
     [SerializeField] protected Transform m_shotPointTransform;
     [SerializeField] protected bool m_isOneShot = true;
 
-    public DDWarhead()
-    {
-    }
-
     public CostumeTypes WarheadCode => m_warheadCode;
 
     protected new void Awake()
