@@ -109,7 +109,6 @@ namespace UnityEngine
         [SerializeField] Vector2 m_Size = Vector2.one;
         [SerializeField] Vector2 m_Offset;
         public Vector2 size { get => m_Size; set => m_Size = value; }
-        public Vector2 offset { get => m_Offset; set => m_Offset = value; }
 
         // The point in the collider's local space (rotation and scale undone) lies inside the box.
         public override bool OverlapPoint(Vector2 point)

@@ -33,16 +33,9 @@ namespace GoogleMobileAds.Api
 
     public enum AdPosition { Top, Bottom, TopLeft, TopRight, BottomLeft, BottomRight, Center }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     public class BannerView
     {
@@ -95,7 +88,7 @@ namespace GoogleMobileAds.Api
             {
                 if (string.IsNullOrEmpty(adUnitId))
                 {
-                    if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "Invalid request: no ad unit id" });
+                    if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
                     return;
                 }
                 loaded = true;
@@ -114,7 +107,7 @@ namespace GoogleMobileAds.Api
             {
                 if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
                 if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
-                if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "reward", Amount = 1 });
+                if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
                 if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
             });
         }
