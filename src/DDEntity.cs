@@ -173,13 +173,9 @@ public abstract class DDEntity : DDThing
     /// </summary>
     public int GetAttackId(float attackIdIncreaseIntervalTime, bool forceNewId)
     {
-        if (m_attackId == 0 || forceNewId)
-        {
-            m_attackId = DDAttackManager.GenerateAttackId();
-            m_lastAttackIdGetTime = Time.time;
-        }
-        else if (attackIdIncreaseIntervalTime > 0.0f &&
-                 Time.time - attackIdIncreaseIntervalTime > m_lastAttackIdGetTime)
+        if (m_attackId == 0 || forceNewId ||
+            (attackIdIncreaseIntervalTime > 0.0f &&
+             Time.time - attackIdIncreaseIntervalTime > m_lastAttackIdGetTime))
         {
             m_attackId = DDAttackManager.GenerateAttackId();
             m_lastAttackIdGetTime = Time.time;
